@@ -412,7 +412,7 @@ namespace GZ_DAL
 		public DataTable PageingQuery(int pageindex, int pagesize, MyQuery query, out int count)
 		{
 			count = 0;
-			var table = base.FastPageInfo(WebConnection.ConnectionString, e_id, TableName, pageindex, pagesize, query, ref count);
+			var table = base.FastPageInfo(WebConnection.ConnectionString, e_id, TableName, pageindex, pagesize, query, out count);
 			return table;
 		}
 		/// <summary>
@@ -422,7 +422,7 @@ namespace GZ_DAL
 		{
 			pageCount = 0;
 			recoredcount = 0;
-			var table = base.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize,ref pageCount,ref recoredcount);
+			var table = base.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize,out pageCount,out recoredcount);
 			return table;
 		}
 

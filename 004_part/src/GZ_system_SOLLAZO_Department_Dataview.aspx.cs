@@ -50,7 +50,7 @@ public partial class GZ_system_SOLLAZO_Department_Dataview : System.Web.UI.Page
             BuildQuery(query);
             // totalCount is filled by reference with the full count before paging, which the
             // client needs to page through the list.
-            DataTable dt = bll.PageingQuery(pageIndex, pageSize, query, ref totalCount);
+            DataTable dt = bll.PageingQuery(pageIndex, pageSize, query, out totalCount);
             jo.Accumulate("total", totalCount);
             JsonArray ja = new JsonArray();
             for (int i = 0; i < dt.Rows.Count; i++)
@@ -77,16 +77,16 @@ public partial class GZ_system_SOLLAZO_Department_Dataview : System.Web.UI.Page
     public void BuildQuery(MyQuery query)
     {
         if (Request["d_id"] != null && Request["d_id"].ToString().Trim() != string.Empty)
-            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_id, new Guid(Request["d_id"].ToString().Trim())), OperType.Eq);
+            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_id, new Guid(Request["d_id"].ToString().Trim())), OperType.Equals);
         if (Request["d_name"] != null && Request["d_name"].ToString().Trim() != string.Empty)
-            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_name, Request["d_name"].ToString().Trim()), OperType.Like);
+            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_name, Request["d_name"].ToString().Trim()), OperType.Contains);
         if (Request["d_index"] != null && Request["d_index"].ToString().Trim() != string.Empty)
-            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_index, Convert.ToInt32(Request["d_index"].ToString().Trim())), OperType.Eq);
+            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_index, Convert.ToInt32(Request["d_index"].ToString().Trim())), OperType.Equals);
         if (Request["d_sort"] != null && Request["d_sort"].ToString().Trim() != string.Empty)
-            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_sort, Convert.ToInt32(Request["d_sort"].ToString().Trim())), OperType.Eq);
+            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_sort, Convert.ToInt32(Request["d_sort"].ToString().Trim())), OperType.Equals);
         if (Request["d_cdate"] != null && Request["d_cdate"].ToString().Trim() != string.Empty)
-            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_cdate, DateTime.Parse(Request["d_cdate"].ToString().Trim())), OperType.Eq);
+            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_cdate, DateTime.Parse(Request["d_cdate"].ToString().Trim())), OperType.Equals);
         if (Request["d_note"] != null && Request["d_note"].ToString().Trim() != string.Empty)
-            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_note, Request["d_note"].ToString().Trim()), OperType.Eq);
+            query.AddParam(bll.GetParam(SOLLAZO_Department_DAL.d_note, Request["d_note"].ToString().Trim()), OperType.Equals);
     }
 }

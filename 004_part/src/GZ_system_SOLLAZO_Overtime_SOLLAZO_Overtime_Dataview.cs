@@ -77,7 +77,7 @@ public class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Dataview : System.Web.U
             BuildQuery(query);
             // count is filled by reference with the number of matching records, not just those on
             // this page.
-            DataTable dt = bll.PageingQuery(page, rows, query, ref count);
+            DataTable dt = bll.PageingQuery(page, rows, query, out count);
             result.Accumulate("total", count); //获取总记录数 
             JsonArray list = new JsonArray();
 
@@ -127,96 +127,96 @@ public class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Dataview : System.Web.U
         // number or date throws instead of being ignored.
         if (Request["o_id"] != null && Request["o_id"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_id, new Guid(Request["o_id"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_id, new Guid(Request["o_id"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_eid"] != null && Request["o_eid"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_eid, new Guid(Request["o_eid"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_eid, new Guid(Request["o_eid"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_zhiwujintie"] != null && Request["o_zhiwujintie"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_zhiwujintie, Convert.ToDecimal(Request["o_zhiwujintie"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_zhiwujintie, Convert.ToDecimal(Request["o_zhiwujintie"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_xingzheng"] != null && Request["o_xingzheng"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_xingzheng, Convert.ToDecimal(Request["o_xingzheng"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_xingzheng, Convert.ToDecimal(Request["o_xingzheng"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_keshijiegou"] != null && Request["o_keshijiegou"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_keshijiegou, Convert.ToDecimal(Request["o_keshijiegou"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_keshijiegou, Convert.ToDecimal(Request["o_keshijiegou"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_caokeshifei"] != null && Request["o_caokeshifei"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_caokeshifei, Convert.ToDecimal(Request["o_caokeshifei"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_caokeshifei, Convert.ToDecimal(Request["o_caokeshifei"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_zaodufei"] != null && Request["o_zaodufei"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_zaodufei, Convert.ToDecimal(Request["o_zaodufei"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_zaodufei, Convert.ToDecimal(Request["o_zaodufei"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_wanzixi"] != null && Request["o_wanzixi"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_wanzixi, Convert.ToDecimal(Request["o_wanzixi"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_wanzixi, Convert.ToDecimal(Request["o_wanzixi"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_kaoqing"] != null && Request["o_kaoqing"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_kaoqing, Convert.ToDecimal(Request["o_kaoqing"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_kaoqing, Convert.ToDecimal(Request["o_kaoqing"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_kaoqingbeizhu"] != null && Request["o_kaoqingbeizhu"].ToString().Trim() != "")
         {
             // o_kaoqingbeizhu, o_by3 and o_importKey compare as text, while the other overtime
             // fields are parsed as decimal.
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_kaoqingbeizhu, Request["o_kaoqingbeizhu"].ToString().Trim()), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_kaoqingbeizhu, Request["o_kaoqingbeizhu"].ToString().Trim()), OperType.Equals);
         }
         if (Request["o_heji"] != null && Request["o_heji"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_heji, Convert.ToDecimal(Request["o_heji"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_heji, Convert.ToDecimal(Request["o_heji"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_by1"] != null && Request["o_by1"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_by1, Convert.ToDecimal(Request["o_by1"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_by1, Convert.ToDecimal(Request["o_by1"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_by2"] != null && Request["o_by2"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_by2, Convert.ToDecimal(Request["o_by2"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_by2, Convert.ToDecimal(Request["o_by2"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_by3"] != null && Request["o_by3"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_by3, Request["o_by3"].ToString().Trim()), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_by3, Request["o_by3"].ToString().Trim()), OperType.Equals);
         }
         if (Request["o_month"] != null && Request["o_month"].ToString().Trim() != "")
         {
 
             // Expects year-month text; it becomes the first day of that month at midnight, so it
             // matches only months stored that way.
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_month, DateTime.Parse(string.Format("{0}-01 00:00:00", Request["o_month"].ToString().Trim()))), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_month, DateTime.Parse(string.Format("{0}-01 00:00:00", Request["o_month"].ToString().Trim()))), OperType.Equals);
         }
         if (Request["o_index"] != null && Request["o_index"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_index, Convert.ToInt32(Request["o_index"].ToString().Trim())), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_index, Convert.ToInt32(Request["o_index"].ToString().Trim())), OperType.Equals);
         }
         if (Request["o_importKey"] != null && Request["o_importKey"].ToString().Trim() != "")
         {
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_importKey, Request["o_importKey"].ToString().Trim()), OperType.Equal);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_importKey, Request["o_importKey"].ToString().Trim()), OperType.Equals);
         }
 
         if (Request["e_name"] != null && Request["e_name"].ToString().Trim() != "")
         {
             SOLLAZO_Employee_BLL sollazo_employee_bll = new SOLLAZO_Employee_BLL();
             // Employee name and number match partial text against the joined employee table.
-            query.AddParam(sollazo_employee_bll.GetParam(SOLLAZO_Employee_DAL.e_name, Request["e_name"].ToString().Trim()), OperType.Contain);
+            query.AddParam(sollazo_employee_bll.GetParam(SOLLAZO_Employee_DAL.e_name, Request["e_name"].ToString().Trim()), OperType.Contains);
         }
         if (Request["e_number"] != null && Request["e_number"].ToString().Trim() != "")
         {
             SOLLAZO_Employee_BLL sollazo_employee_bll = new SOLLAZO_Employee_BLL();
-            query.AddParam(sollazo_employee_bll.GetParam(SOLLAZO_Employee_DAL.e_number, Request["e_number"].ToString().Trim()), OperType.Contain);
+            query.AddParam(sollazo_employee_bll.GetParam(SOLLAZO_Employee_DAL.e_number, Request["e_number"].ToString().Trim()), OperType.Contains);
         }
         if (Request["o_cdate"] != null && Request["o_cdate"].ToString().Trim() != "")
         {
             // A single day is widened to a range from its first to its last whole second.
             DateTime check_st = Convert.ToDateTime(string.Format("{0} 00:00:00", Request["o_cdate"].ToString()));
             DateTime check_ed = Convert.ToDateTime(string.Format("{0} 23:59:59", Request["o_cdate"].ToString()));
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_cdate, check_st), OperType.Biger);
-            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_cdate, check_ed), OperType.Smaller);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_cdate, check_st), OperType.GreaterThan);
+            query.AddParam(bll.GetParam(SOLLAZO_Overtime_DAL.o_cdate, check_ed), OperType.LessThan);
         }
     }
 }

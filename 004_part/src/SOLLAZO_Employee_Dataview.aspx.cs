@@ -16,47 +16,47 @@ public class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_Dataview : Page, IRequi
     {
         if ((base.Request["e_id"] != null) && (base.Request["e_id"].ToString().Trim() != string.Empty))
         {
-            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_id, new Guid(base.Request["e_id"].ToString().Trim())), OperType.Equal);
+            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_id, new Guid(base.Request["e_id"].ToString().Trim())), OperType.Equals);
         }
         if ((base.Request["e_did"] != null) && (base.Request["e_did"].ToString().Trim() != string.Empty))
         {
-            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_did, new Guid(base.Request["e_did"].ToString().Trim())), OperType.Equal);
+            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_did, new Guid(base.Request["e_did"].ToString().Trim())), OperType.Equals);
         }
         if ((base.Request["e_name"] != null) && (base.Request["e_name"].ToString().Trim() != string.Empty))
         {
-            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_name, base.Request["e_name"].ToString().Trim()), OperType.Like);
+            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_name, base.Request["e_name"].ToString().Trim()), OperType.Contains);
         }
         if ((base.Request["e_number"] != null) && (base.Request["e_number"].ToString().Trim() != string.Empty))
         {
-            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_number, base.Request["e_number"].ToString().Trim()), OperType.Like);
+            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_number, base.Request["e_number"].ToString().Trim()), OperType.Contains);
         }
         if ((base.Request["e_user"] != null) && (base.Request["e_user"].ToString().Trim() != string.Empty))
         {
-            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_user, base.Request["e_user"].ToString().Trim()), OperType.Equal);
+            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_user, base.Request["e_user"].ToString().Trim()), OperType.Equals);
         }
         if ((base.Request["e_pass"] != null) && (base.Request["e_pass"].ToString().Trim() != string.Empty))
         {
-            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_pass, base.Request["e_pass"].ToString().Trim()), OperType.Equal);
+            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_pass, base.Request["e_pass"].ToString().Trim()), OperType.Equals);
         }
         if ((base.Request["e_islogin"] != null) && (base.Request["e_islogin"].ToString().Trim() != string.Empty))
         {
-            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_islogin, Convert.ToBoolean(base.Request["e_islogin"].ToString().Trim())), OperType.Equal);
+            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_islogin, Convert.ToBoolean(base.Request["e_islogin"].ToString().Trim())), OperType.Equals);
         }
         if ((base.Request["e_sex"] != null) && (base.Request["e_sex"].ToString().Trim() != string.Empty))
         {
-            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_sex, base.Request["e_sex"].ToString().Trim()), OperType.Equal);
+            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_sex, base.Request["e_sex"].ToString().Trim()), OperType.Equals);
         }
         if ((base.Request["e_sort"] != null) && (base.Request["e_sort"].ToString().Trim() != string.Empty))
         {
-            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_sort, Convert.ToInt32(base.Request["e_sort"].ToString().Trim())), OperType.Equal);
+            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_sort, Convert.ToInt32(base.Request["e_sort"].ToString().Trim())), OperType.Equals);
         }
         if ((base.Request["e_index"] != null) && (base.Request["e_index"].ToString().Trim() != string.Empty))
         {
-            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_index, Convert.ToInt32(base.Request["e_index"].ToString().Trim())), OperType.Equal);
+            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_index, Convert.ToInt32(base.Request["e_index"].ToString().Trim())), OperType.Equals);
         }
         if ((base.Request["e_note"] != null) && (base.Request["e_note"].ToString().Trim() != string.Empty))
         {
-            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_note, base.Request["e_note"].ToString().Trim()), OperType.Equal);
+            query.AddParam(this.bll.GetParam(SOLLAZO_Employee_DAL.e_note, base.Request["e_note"].ToString().Trim()), OperType.Equals);
         }
     }
 

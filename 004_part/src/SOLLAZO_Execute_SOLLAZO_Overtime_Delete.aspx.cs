@@ -1,7 +1,6 @@
 using System;
 using GZ_BLL;
 using Jayrock.Json;
-using Jayrock.Json.Conversion;
 
 public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Delete : System.Web.UI.Page
 {

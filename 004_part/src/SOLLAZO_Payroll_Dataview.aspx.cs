@@ -64,7 +64,7 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Dataview : System
             #endregion
             BuildQuery(query);
 
-		    DataTable dt = bll.PageingQuery(pageIndex, pageSize, query, ref total);
+		    DataTable dt = bll.PageingQuery(pageIndex, pageSize, query, out total);
 		    jsonObj.Accumulate("total", total);
 		    JsonArray jsonArray = new JsonArray();
 	
@@ -138,12 +138,12 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Dataview : System
             if (Request["e_name"] != null && Request["e_name"].ToString().Trim() != string.Empty)
             {
                 GZ_BLL.SOLLAZO_Employee_BLL eBll = new GZ_BLL.SOLLAZO_Employee_BLL();
-                query.AddParam(eBll.GetParam(SOLLAZO_Employee_DAL.e_name, Request["e_name"].ToString().Trim()), DBUtility.OperType.Like);
+                query.AddParam(eBll.GetParam(SOLLAZO_Employee_DAL.e_name, Request["e_name"].ToString().Trim()), DBUtility.OperType.Contains);
             }
             if (Request["e_number"] != null && Request["e_number"].ToString().Trim() != string.Empty)
             {
                 GZ_BLL.SOLLAZO_Employee_BLL eBll = new GZ_BLL.SOLLAZO_Employee_BLL();
-                query.AddParam(eBll.GetParam(SOLLAZO_Employee_DAL.e_number, Request["e_number"].ToString().Trim()), DBUtility.OperType.Like);
+                query.AddParam(eBll.GetParam(SOLLAZO_Employee_DAL.e_number, Request["e_number"].ToString().Trim()), DBUtility.OperType.Contains);
             }
             #endregion
             if (Request["p_importKey"] != null && Request["p_importKey"].ToString().Trim() != string.Empty) query.AddParam(bll.GetParam(SOLLAZO_Payroll_DAL.p_importKey, Request["p_importKey"].ToString().Trim()));
@@ -152,8 +152,8 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Dataview : System
                 DateTime dtFrom = Convert.ToDateTime(string.Format("{0} 00:00:00", Request["p_cdate"].ToString()));
                 DateTime dtTo = Convert.ToDateTime(string.Format("{0} 23:59:59", Request["p_cdate"].ToString()));
 
-                query.AddParam(bll.GetParam("p_cdate", dtFrom), DBUtility.OperType.MoreThanOrEqual);
-                query.AddParam(bll.GetParam("p_cdate", dtTo), DBUtility.OperType.LessThanOrEqual);
+                query.AddParam(bll.GetParam("p_cdate", dtFrom), DBUtility.OperType.GreaterThanAndEquals);
+                query.AddParam(bll.GetParam("p_cdate", dtTo), DBUtility.OperType.LessThanAndEquals);
             }
         #endregion
     }

@@ -59,7 +59,11 @@ namespace GZ_DBUtility
         }
 
 
-        
+        public MyQuery AddParam(SqlParameter param)
+        {
+            return AddParam(param, OperType.Equals);
+        }
+
         public MyQuery AddParam(SqlParameter param, OperType operType)
         {
             param.ParameterName = string.Format("{0}{1}", param.ParameterName, parameterList.Count);
