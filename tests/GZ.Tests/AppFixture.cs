@@ -141,6 +141,18 @@ namespace GZ.Tests
             throw new Exception("no captcha could be read");
         }
 
+        public static Client Admin()
+        {
+            var client = new Client();
+            client.AdminSignIn("admin", "admin123");
+            return client;
+        }
+
+        public Newtonsoft.Json.Linq.JObject Json(string url)
+        {
+            return Newtonsoft.Json.Linq.JObject.Parse(Get(url));
+        }
+
         public string AdminSignIn(string user, string password)
         {
             Get("GZ/login/SysLogin.aspx");
