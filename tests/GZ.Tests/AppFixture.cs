@@ -113,6 +113,15 @@ namespace GZ.Tests
             return Post(Url.ToString(), FormFields(fields, button));
         }
 
+        /// <summary>Posts the page last read back with a file in its FileUpload.</summary>
+        public string SubmitFile(Dictionary<string, string> fields, string fileName, byte[] file, string button)
+        {
+            var content = new MultipartFormDataContent();
+            foreach (var f in FormFields(fields, button)) content.Add(new StringContent(f.Value), f.Key);
+            content.Add(new ByteArrayContent(file), "FileUpload", fileName);
+            return Post(Url.ToString(), content);
+        }
+
         public List<KeyValuePair<string, string>> FormFields(Dictionary<string, string> fields, string button)
         {
             var all = new Dictionary<string, string>();
@@ -122,6 +131,15 @@ namespace GZ.Tests
             if (button.EndsWith(".x")) { all[button] = "5"; all[button.Replace(".x", ".y")] = "5"; }
             else all[button] = "x";
             return all.ToList();
+        }
+
+        /// <summary>The value of the page's input of that name, or null.</summary>
+        public string Field(string name)
+        {
+            Match input = Regex.Match(Html, "<input[^>]*name=\"" + name + "\"[^>]*>");
+            if (!input.Success) return null;
+            Match value = Regex.Match(input.Value, "value=\"([^\"]*)\"");
+            return value.Success ? WebUtility.HtmlDecode(value.Groups[1].Value) : string.Empty;
         }
 
         public string Cookie(string name)
@@ -151,6 +169,13 @@ namespace GZ.Tests
         public Newtonsoft.Json.Linq.JObject Json(string url)
         {
             return Newtonsoft.Json.Linq.JObject.Parse(Get(url));
+        }
+
+        public string EmployeeSignIn(string number, string password)
+        {
+            Get("GZ/client/Login.aspx");
+            string code = Captcha("GZ/login/validCode.aspx");
+            return Submit(new Dictionary<string, string> { { "txtUsername", number }, { "txtPassword", password }, { "txtValidCode", code } }, "btnSubmit");
         }
 
         public string AdminSignIn(string user, string password)
