@@ -51,6 +51,14 @@ namespace GZ.Tests
             try { Directory.Delete(dataDir, true); } catch (IOException) { }
         }
 
+        static long next = DateTime.Now.Ticks % 10000000000000;
+
+        /// <summary>An ID number no other test uses.</summary>
+        public static string IdNumber(string prefix)
+        {
+            return prefix + Interlocked.Increment(ref next).ToString("D14");
+        }
+
         public static object Scalar(string sql, params SqlParameter[] parameters)
         {
             using (var conn = new SqlConnection(Db))

@@ -7,15 +7,11 @@ namespace GZ.Tests
     [Collection("app")]
     public class EmployeeAreaTests
     {
-        static string Number()
-        {
-            return "3201" + DateTime.Now.Ticks.ToString().Substring(4);
-        }
 
         [Fact]
         public void EmployeeSignsInWithIdNumberAndPassword()
         {
-            string number = Number();
+            string number = AppFixture.IdNumber("3201");
             EmployeeTests.Add(Client.Admin(), "登录员", number, "mypw");
             var employee = new Client();
             employee.EmployeeSignIn(number, "mypw");
@@ -35,7 +31,7 @@ namespace GZ.Tests
         [Fact]
         public void BarredEmployeeIsRefused()
         {
-            string number = Number();
+            string number = AppFixture.IdNumber("3201");
             EmployeeTests.Add(Client.Admin(), "禁止员", number, "pw", false);
             var employee = new Client();
             employee.EmployeeSignIn(number, "pw");
@@ -47,7 +43,7 @@ namespace GZ.Tests
         public void QueryShowsTheMonthsSheetsOrSaysThereAreNone()
         {
             var admin = Client.Admin();
-            string number = Number();
+            string number = AppFixture.IdNumber("3201");
             string eid = EmployeeTests.Add(admin, "查询员", number, "pw");
             PayrollTests.Import(admin, "2026-01", false, new[] { "查询员", number });
             OvertimeTests.Add(admin, OvertimeTests.Sheet("查询员", eid, "2026-01"));
@@ -71,7 +67,7 @@ namespace GZ.Tests
         [Fact]
         public void PasswordChange()
         {
-            string number = Number();
+            string number = AppFixture.IdNumber("3201");
             EmployeeTests.Add(Client.Admin(), "改密员", number, "old");
             var employee = new Client();
             employee.EmployeeSignIn(number, "old");
@@ -87,7 +83,7 @@ namespace GZ.Tests
         [Fact]
         public void SignOut()
         {
-            string number = Number();
+            string number = AppFixture.IdNumber("3201");
             EmployeeTests.Add(Client.Admin(), "退出员", number, "pw");
             var employee = new Client();
             employee.EmployeeSignIn(number, "pw");

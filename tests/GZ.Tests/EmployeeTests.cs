@@ -36,16 +36,12 @@ namespace GZ.Tests
             return List(client, "e_number=" + number)["rows"].Single();
         }
 
-        static string Number()
-        {
-            return "4401" + DateTime.Now.Ticks.ToString().Substring(4);
-        }
 
         [Fact]
         public void AddedEmployeeIsListedWithItsDepartment()
         {
             var client = Client.Admin();
-            string number = Number(), name = "张" + number.Substring(10);
+            string number = AppFixture.IdNumber("4401"), name = "张" + number.Substring(10);
             Add(client, name, number, "pw1");
             JToken row = List(client, "e_name=" + Uri.EscapeDataString(name))["rows"].Single();
             Assert.Equal("部门" + number, (string)row["e_did"]);
@@ -59,7 +55,7 @@ namespace GZ.Tests
         public void NameOverFiftyCharactersSavesNothing()
         {
             var client = Client.Admin();
-            string number = Number();
+            string number = AppFixture.IdNumber("4401");
             client.Get(Folder + "SOLLAZO_Employee_Insert.aspx");
             client.Submit(new Dictionary<string, string> { { "ddle_did", "" }, { "txte_name", new string('名', 51) },
                 { "txte_number", number }, { "txte_user", "u" }, { "txte_pass", "p" }, { "txte_sex", "" }, { "txte_note", "" } }, "btnClose");
@@ -71,7 +67,7 @@ namespace GZ.Tests
         public void EditKeepsABlankPasswordAndReplacesANewOne()
         {
             var client = Client.Admin();
-            string number = Number();
+            string number = AppFixture.IdNumber("4401");
             string key = Add(client, "李四", number, "old1");
             string stored = (string)Row(client, number)["e_pass"];
             var fields = new Dictionary<string, string> { { "txte_name", "李四改" }, { "txte_number", number }, { "txte_user", number },
@@ -92,7 +88,7 @@ namespace GZ.Tests
         public void SetShowTurnsSignInOffAndOn()
         {
             var client = Client.Admin();
-            string number = Number();
+            string number = AppFixture.IdNumber("4401");
             string key = Add(client, "王五", number, "pw");
             Assert.Equal(1, (int)client.Json(Folder + "SOLLAZO_Employee_setShow.aspx?id=" + key + "&show=false&column=e_islogin")["state"]);
             Assert.Equal("False", (string)Row(client, number)["e_islogin"]);
@@ -104,7 +100,7 @@ namespace GZ.Tests
         public void DeleteByKeyAndListButNotWithASheet()
         {
             var client = Client.Admin();
-            string[] keys = Enumerable.Range(0, 4).Select(i => Add(client, "删" + i, Number(), "pw")).ToArray();
+            string[] keys = Enumerable.Range(0, 4).Select(i => Add(client, "删" + i, AppFixture.IdNumber("4401"), "pw")).ToArray();
             AppFixture.Scalar("INSERT INTO SOLLAZO_Overtime (o_id, o_eid, o_month) VALUES (@o, @e, '2026-01-01 00:00:00.000')",
                 new SqlParameter("@o", Guid.NewGuid()), new SqlParameter("@e", new Guid(keys[3])));
             Assert.Equal(1, (int)client.Json(Folder + "SOLLAZO_Employee_Delete.aspx?deleteKey=" + keys[0])["state"]);

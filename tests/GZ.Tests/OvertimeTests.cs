@@ -34,16 +34,12 @@ namespace GZ.Tests
             return client.Json(Folder + "SOLLAZO_Overtime_Dataview.aspx?rows=10&page=1&" + filter);
         }
 
-        static string Number()
-        {
-            return "5301" + DateTime.Now.Ticks.ToString().Substring(4);
-        }
 
         [Fact]
         public void AddedSheetIsListedAndShownToTheEmployee()
         {
             var admin = Client.Admin();
-            string number = Number(), name = "加" + number.Substring(12);
+            string number = AppFixture.IdNumber("5301"), name = "加" + number.Substring(12);
             string eid = EmployeeTests.Add(admin, name, number, "pw");
             Assert.Contains("window.close();window.opener.reload('last');", Add(admin, Sheet(name, eid, "2025-03")));
             JToken row = List(admin, "o_month=2025-03&e_name=" + Uri.EscapeDataString(name))["rows"].Single();
@@ -65,7 +61,7 @@ namespace GZ.Tests
         public void AmountThatIsNotANumberSavesNothing()
         {
             var admin = Client.Admin();
-            string number = Number();
+            string number = AppFixture.IdNumber("5301");
             string eid = EmployeeTests.Add(admin, "格式", number, "pw");
             var sheet = Sheet("格式", eid, "2025-04");
             sheet["txto_heji"] = "八块";
@@ -77,7 +73,7 @@ namespace GZ.Tests
         public void EditChangesAmountsAndMonth()
         {
             var admin = Client.Admin();
-            string number = Number();
+            string number = AppFixture.IdNumber("5301");
             string eid = EmployeeTests.Add(admin, "改加班", number, "pw");
             Add(admin, Sheet("改加班", eid, "2025-05"));
             string id = (string)List(admin, "e_number=" + number)["rows"][0]["id"];
@@ -94,7 +90,7 @@ namespace GZ.Tests
         public void DeleteByKeyAndList()
         {
             var admin = Client.Admin();
-            string number = Number();
+            string number = AppFixture.IdNumber("5301");
             string eid = EmployeeTests.Add(admin, "删加班", number, "pw");
             foreach (string month in new[] { "2025-01", "2025-02", "2025-03" }) Add(admin, Sheet("删加班", eid, month));
             string[] ids = List(admin, "e_number=" + number)["rows"].Select(r => (string)r["id"]).ToArray();
@@ -136,7 +132,7 @@ namespace GZ.Tests
         public void ImportListsTheBatchUnderItsKey()
         {
             var admin = Client.Admin();
-            string n1 = Number(), n2 = Number();
+            string n1 = AppFixture.IdNumber("5301"), n2 = AppFixture.IdNumber("5301");
             EmployeeTests.Add(admin, "导一", n1, "pw");
             EmployeeTests.Add(admin, "导二", n2, "pw");
             string html = Import(admin, "2025-07", Workbook(new[] { "导一", n1 }, new[] { "导二", n2 }));
@@ -155,7 +151,7 @@ namespace GZ.Tests
         public void ImportWithAnUnknownEmployeeKeepsNothing()
         {
             var admin = Client.Admin();
-            string n1 = Number();
+            string n1 = AppFixture.IdNumber("5301");
             EmployeeTests.Add(admin, "在册", n1, "pw");
             string html = Import(admin, "2025-08", Workbook(new[] { "在册", n1 }, new[] { "不在册", "000" }));
             Assert.Contains("该员工在员工列表中不存在！", html);

@@ -60,16 +60,12 @@ namespace GZ.Tests
             return client.Json(Folder + "SOLLAZO_Payroll_Dataview.aspx?rows=10&page=1&" + filter);
         }
 
-        static string Number()
-        {
-            return "6101" + DateTime.Now.Ticks.ToString().Substring(4);
-        }
 
         [Fact]
         public void ImportListsTheSheetsUnderTheirKeyAndMonth()
         {
             var admin = Client.Admin();
-            string n1 = Number(), n2 = Number();
+            string n1 = AppFixture.IdNumber("6101"), n2 = AppFixture.IdNumber("6101");
             EmployeeTests.Add(admin, "工一", n1, "pw");
             EmployeeTests.Add(admin, "工二", n2, "pw");
             string html = Import(admin, "2025-09", false, new[] { "工一", n1 }, new[] { "工二", n2 });
@@ -87,7 +83,7 @@ namespace GZ.Tests
         public void ImportAddsAStrangerWhenAsked()
         {
             var admin = Client.Admin();
-            string number = Number();
+            string number = AppFixture.IdNumber("6101");
             Import(admin, "2025-09", true, new[] { "新人", number });
             JToken employee = admin.Json("GZ/system/SOLLAZO_Employee/SOLLAZO_Employee_Dataview.aspx?rows=10&page=1&e_number=" + number)["rows"].Single();
             Assert.Equal("导入新增员工", (string)employee["e_did"]);
@@ -99,7 +95,7 @@ namespace GZ.Tests
         public void ImportWithAStrangerKeepsNothingOtherwise()
         {
             var admin = Client.Admin();
-            string n1 = Number(), stranger = Number();
+            string n1 = AppFixture.IdNumber("6101"), stranger = AppFixture.IdNumber("6101");
             EmployeeTests.Add(admin, "在册工", n1, "pw");
             Assert.Contains("该员工在员工列表中不存在！", Import(admin, "2025-09", false, new[] { "在册工", n1 }, new[] { "陌生", stranger }));
             Assert.Equal(0, (int)List(admin, "e_number=" + n1)["total"]);
@@ -117,7 +113,7 @@ namespace GZ.Tests
         public void EditChangesAmountsButNotIntoATakenMonth()
         {
             var admin = Client.Admin();
-            string number = Number();
+            string number = AppFixture.IdNumber("6101");
             EmployeeTests.Add(admin, "改工资", number, "pw");
             Import(admin, "2025-10", false, new[] { "改工资", number });
             Import(admin, "2025-11", false, new[] { "改工资", number });
@@ -138,7 +134,7 @@ namespace GZ.Tests
         public void DeleteByKeyAndList()
         {
             var admin = Client.Admin();
-            string number = Number();
+            string number = AppFixture.IdNumber("6101");
             EmployeeTests.Add(admin, "删工资", number, "pw");
             foreach (string month in new[] { "2024-01", "2024-02", "2024-03" }) Import(admin, month, false, new[] { "删工资", number });
             string[] ids = List(admin, "e_number=" + number)["rows"].Select(r => (string)r["id"]).ToArray();
