@@ -11,26 +11,12 @@ namespace GZ_DBUtility
     {
         public static int ExecuteNonQuery(string connectionString, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
         {
-            using (SqlConnection conn = new SqlConnection(connectionString))
-            {
-                conn.Open();
-                using (SqlCommand cmd = PrepareCommand(conn, null, commandType, commandText, commandParameters))
-                {
-                    int result = cmd.ExecuteNonQuery();
-                    cmd.Parameters.Clear();
-                    return result;
-                }
-            }
+            return Open(connectionString, conn => Execute(conn, null, commandType, commandText, commandParameters, cmd => cmd.ExecuteNonQuery()));
         }
 
         public static int ExecuteNonQuery(SqlTransaction transaction, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
         {
-            using (SqlCommand cmd = PrepareCommand(transaction.Connection, transaction, commandType, commandText, commandParameters))
-            {
-                int result = cmd.ExecuteNonQuery();
-                cmd.Parameters.Clear();
-                return result;
-            }
+            return Execute(transaction.Connection, transaction, commandType, commandText, commandParameters, cmd => cmd.ExecuteNonQuery());
         }
 
         /// <summary>
@@ -38,26 +24,12 @@ namespace GZ_DBUtility
         /// </summary>
         public static object ExecuteScalar(string connectionString, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
         {
-            using (SqlConnection conn = new SqlConnection(connectionString))
-            {
-                conn.Open();
-                using (SqlCommand cmd = PrepareCommand(conn, null, commandType, commandText, commandParameters))
-                {
-                    object result = cmd.ExecuteScalar();
-                    cmd.Parameters.Clear();
-                    return result;
-                }
-            }
+            return Open(connectionString, conn => Execute(conn, null, commandType, commandText, commandParameters, cmd => cmd.ExecuteScalar()));
         }
 
         public static object ExecuteScalar(SqlTransaction transaction, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
         {
-            using (SqlCommand cmd = PrepareCommand(transaction.Connection, transaction, commandType, commandText, commandParameters))
-            {
-                object result = cmd.ExecuteScalar();
-                cmd.Parameters.Clear();
-                return result;
-            }
+            return Execute(transaction.Connection, transaction, commandType, commandText, commandParameters, cmd => cmd.ExecuteScalar());
         }
 
         public static DataTable DataTable(string connectionString, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
@@ -67,13 +39,7 @@ namespace GZ_DBUtility
 
         public static DataTable DataTable(SqlTransaction transaction, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
         {
-            using (SqlCommand cmd = PrepareCommand(transaction.Connection, transaction, commandType, commandText, commandParameters))
-            {
-                DataTable table = new DataTable();
-                new SqlDataAdapter(cmd).Fill(table);
-                cmd.Parameters.Clear();
-                return table;
-            }
+            return Execute(transaction.Connection, transaction, commandType, commandText, commandParameters, Fill).Tables[0];
         }
 
         /// <summary>
@@ -87,36 +53,46 @@ namespace GZ_DBUtility
 
         public static DataSet ExecuteDataset(string connectionString, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
         {
+            return Open(connectionString, conn => Execute(conn, null, commandType, commandText, commandParameters, Fill));
+        }
+
+        private static T Open<T>(string connectionString, Func<SqlConnection, T> action)
+        {
             using (SqlConnection conn = new SqlConnection(connectionString))
             {
                 conn.Open();
-                using (SqlCommand cmd = PrepareCommand(conn, null, commandType, commandText, commandParameters))
-                {
-                    DataSet ds = new DataSet();
-                    new SqlDataAdapter(cmd).Fill(ds);
-                    cmd.Parameters.Clear();
-                    return ds;
-                }
+                return action(conn);
             }
         }
 
-        /// <summary>
-        /// 跳过为 null 的参数, null 值以 DBNull 发送.
-        /// </summary>
-        private static SqlCommand PrepareCommand(SqlConnection conn, SqlTransaction transaction, CommandType commandType, string commandText, SqlParameter[] commandParameters)
+        private static DataSet Fill(SqlCommand cmd)
         {
-            SqlCommand cmd = new SqlCommand(commandText, conn, transaction);
-            cmd.CommandType = commandType;
-            if (commandParameters != null)
+            DataSet ds = new DataSet();
+            new SqlDataAdapter(cmd).Fill(ds);
+            return ds;
+        }
+
+        /// <summary>
+        /// 跳过为 null 的参数, null 值以 DBNull 发送; 执行后清空参数, 同一组参数可再交给下一条命令.
+        /// </summary>
+        private static T Execute<T>(SqlConnection conn, SqlTransaction transaction, CommandType commandType, string commandText, SqlParameter[] commandParameters, Func<SqlCommand, T> execute)
+        {
+            using (SqlCommand cmd = new SqlCommand(commandText, conn, transaction))
             {
-                foreach (SqlParameter p in commandParameters)
+                cmd.CommandType = commandType;
+                if (commandParameters != null)
                 {
-                    if (p == null) continue;
-                    if (p.Value == null) p.Value = DBNull.Value;
-                    cmd.Parameters.Add(p);
+                    foreach (SqlParameter p in commandParameters)
+                    {
+                        if (p == null) continue;
+                        if (p.Value == null) p.Value = DBNull.Value;
+                        cmd.Parameters.Add(p);
+                    }
                 }
+                T result = execute(cmd);
+                cmd.Parameters.Clear();
+                return result;
             }
-            return cmd;
         }
     }
 }

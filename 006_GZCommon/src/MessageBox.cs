@@ -1,3 +1,4 @@
+using System.Web;
 using System.Web.UI;
 
 namespace GZ_Common
@@ -9,7 +10,7 @@ namespace GZ_Common
     {
         public static void Show(Page page, string msg)
         {
-            ResponseScript(page, string.Format("alert('{0}');", StaticOper.JsEncode(msg)));
+            ResponseScript(page, string.Format("alert('{0}');", HttpUtility.JavaScriptStringEncode(msg)));
         }
 
         public static void ResponseScript(Page page, string script)

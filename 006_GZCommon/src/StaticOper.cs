@@ -1,5 +1,4 @@
 using System.Data;
-using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -26,11 +25,6 @@ namespace GZ_Common
             {
                 list.Items.Add(new ListItem(row[1].ToString(), row[0].ToString()));
             }
-        }
-
-        internal static string JsEncode(string text)
-        {
-            return HttpUtility.JavaScriptStringEncode(text);
         }
     }
 }
