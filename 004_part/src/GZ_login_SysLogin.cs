@@ -84,5 +84,9 @@ public class GZ_login_SysLogin : System.Web.UI.Page
                 }
             }
         }
+        else
+        {
+            StaticOper.MessagePop(this, " 用户名或密码错误 登录失败！");
+        }
     }
 }

@@ -37,6 +37,14 @@ public class GZ_system_index_UpdatePassword : System.Web.UI.Page
             JsonObject result = new JsonObject();
             if (admin != null)
             {
+                // The confirmation must match, or a mistyped password would be saved.
+                if (newPassword.ToString() != newPasswordTow.ToString())
+                {
+                    result.Accumulate("state", -1);
+                    result.Accumulate("msg", "两次密码输入不一致！");
+                    Response.Write(result);
+                    Response.End();
+                }
                 // Keeping the same name skips the uniqueness check; a taken name ends the response
                 // here, so the update below never runs.
                 if (admin.a_user != newName.ToString() && bll.isExist(SOLLAZO_Admin_DAL.a_user, newName.ToString()))

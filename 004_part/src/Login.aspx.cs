@@ -48,6 +48,10 @@ public class GZ_client_Login : Page, IRequiresSessionState
                 {
                     StaticOper.MessagePop(this, "当前员工已被禁止登录！");
                 }
+                else
+                {
+                    StaticOper.MessagePop(this, " 身份证号码或密码错误 登录失败！");
+                }
             }
         }
     }

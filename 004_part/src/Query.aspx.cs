@@ -61,7 +61,12 @@ public class GZ_client_Query : Page, IRequiresSessionState
     protected void txtQuery_Click(object sender, EventArgs e)
     {
         Guid key = new Guid(SOLLAZO_Employee_BLL.GetLoginKey());
-        DateTime time = Convert.ToDateTime(string.Format("{0}-01 00:00:00", this.txtMonth.Text.Trim()));
+        DateTime time;
+        if (this.txtMonth.Text.Trim() == string.Empty || !DateTime.TryParse(string.Format("{0}-01 00:00:00", this.txtMonth.Text.Trim()), out time))
+        {
+            GZ_Common.MessageBox.Show(this, "错误！月份无效的格式！");
+            return;
+        }
         SOLLAZO_Payroll_BLL nn = new SOLLAZO_Payroll_BLL();
         GZ_Model.SOLLAZO_Payroll_Model monthModel = nn.GetMonthModel(key, time);
         SOLLAZO_Employee_BLL nn2;

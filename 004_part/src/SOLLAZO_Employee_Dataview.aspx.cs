@@ -100,7 +100,6 @@ public class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_Dataview : Page, IRequi
                 element.Accumulate("e_name", row[SOLLAZO_Employee_DAL.e_name].ToString());
                 element.Accumulate("e_number", row[SOLLAZO_Employee_DAL.e_number].ToString());
                 element.Accumulate("e_user", row[SOLLAZO_Employee_DAL.e_user].ToString());
-                element.Accumulate("e_pass", row[SOLLAZO_Employee_DAL.e_pass].ToString());
                 element.Accumulate("e_islogin", row[SOLLAZO_Employee_DAL.e_islogin].ToString());
                 element.Accumulate("e_sex", row[SOLLAZO_Employee_DAL.e_sex].ToString());
                 element.Accumulate("e_sort", row[SOLLAZO_Employee_DAL.e_sort].ToString());

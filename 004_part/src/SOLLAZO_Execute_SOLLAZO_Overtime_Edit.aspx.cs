@@ -81,26 +81,25 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Edit : System.W
 
 
         //数字验证
-        float tryParseInt = 0;
+        decimal tryParseInt = 0;
 
 
-        // The float check accepts a blank box, but the Convert.ToDecimal step below throws on an
-        // empty string, so a blank numeric field gets past this check yet cannot be saved.
-        if (txto_heji.Text.Trim() != string.Empty && !float.TryParse(txto_heji.Text, out tryParseInt))
+        // A blank numeric box passes these checks and is saved as 0.
+        if (txto_heji.Text.Trim() != string.Empty && !decimal.TryParse(txto_heji.Text, out tryParseInt))
         {
             MessageBox.Show(this.Page, "错误！合计无效的格式！");
             return;
         }
 
 
-        if (txto_by1.Text.Trim() != string.Empty && !float.TryParse(txto_by1.Text, out tryParseInt))
+        if (txto_by1.Text.Trim() != string.Empty && !decimal.TryParse(txto_by1.Text, out tryParseInt))
         {
             MessageBox.Show(this.Page, "错误！备用字段1（数值）无效的格式！");
             return;
         }
 
 
-        if (txto_by2.Text.Trim() != string.Empty && !float.TryParse(txto_by2.Text, out tryParseInt))
+        if (txto_by2.Text.Trim() != string.Empty && !decimal.TryParse(txto_by2.Text, out tryParseInt))
         {
             MessageBox.Show(this.Page, "错误！备用字段2（数值）无效的格式！");
             return;
@@ -113,37 +112,37 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Edit : System.W
             MessageBox.Show(this.Page, "备用字段3（文本）最多只能填写50个字符！当前" + txto_by3.Text.Length + "字符");
             return;
         }
-        if (txto_zhiwujintie.Text.Trim() != string.Empty && !float.TryParse(txto_zhiwujintie.Text, out tryParseInt))
+        if (txto_zhiwujintie.Text.Trim() != string.Empty && !decimal.TryParse(txto_zhiwujintie.Text, out tryParseInt))
         {
             MessageBox.Show(this.Page, "错误！职务津贴无效的格式！");
             return;
         }
-        if (txto_xingzheng.Text.Trim() != string.Empty && !float.TryParse(txto_xingzheng.Text, out tryParseInt))
+        if (txto_xingzheng.Text.Trim() != string.Empty && !decimal.TryParse(txto_xingzheng.Text, out tryParseInt))
         {
             MessageBox.Show(this.Page, "错误！行政无效的格式！");
             return;
         }
-        if (txto_keshijiegou.Text.Trim() != string.Empty && !float.TryParse(txto_keshijiegou.Text, out tryParseInt))
+        if (txto_keshijiegou.Text.Trim() != string.Empty && !decimal.TryParse(txto_keshijiegou.Text, out tryParseInt))
         {
             MessageBox.Show(this.Page, "错误！课时结构费无效的格式！");
             return;
         }
-        if (txto_caokeshifei.Text.Trim() != string.Empty && !float.TryParse(txto_caokeshifei.Text, out tryParseInt))
+        if (txto_caokeshifei.Text.Trim() != string.Empty && !decimal.TryParse(txto_caokeshifei.Text, out tryParseInt))
         {
             MessageBox.Show(this.Page, "错误！超课时费无效的格式！");
             return;
         }
-        if (txto_zaodufei.Text.Trim() != string.Empty && !float.TryParse(txto_zaodufei.Text, out tryParseInt))
+        if (txto_zaodufei.Text.Trim() != string.Empty && !decimal.TryParse(txto_zaodufei.Text, out tryParseInt))
         {
             MessageBox.Show(this.Page, "错误！早读费无效的格式！");
             return;
         }
-        if (txto_wanzixi.Text.Trim() != string.Empty && !float.TryParse(txto_wanzixi.Text, out tryParseInt))
+        if (txto_wanzixi.Text.Trim() != string.Empty && !decimal.TryParse(txto_wanzixi.Text, out tryParseInt))
         {
             MessageBox.Show(this.Page, "错误！晚自习费无效的格式！");
             return;
         }
-        if (txto_kaoqing.Text.Trim() != string.Empty && !float.TryParse(txto_kaoqing.Text, out tryParseInt))
+        if (txto_kaoqing.Text.Trim() != string.Empty && !decimal.TryParse(txto_kaoqing.Text, out tryParseInt))
         {
             MessageBox.Show(this.Page, "错误！考勤无效的格式！");
             return;
@@ -155,21 +154,26 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Edit : System.W
         // Conversion starts only after all checks, so a bad value in a later field never leaves a
         // half-filled model.
         string o_kaoqingbeizhu = PageValidate.InputText(txto_kaoqingbeizhu.Text, 100);
-        decimal o_heji = Convert.ToDecimal(txto_heji.Text.Trim());
-        decimal o_by1 = Convert.ToDecimal(txto_by1.Text.Trim());
-        decimal o_by2 = Convert.ToDecimal(txto_by2.Text.Trim());
+        decimal o_heji = txto_heji.Text.Trim() == string.Empty ? 0 : Convert.ToDecimal(txto_heji.Text.Trim());
+        decimal o_by1 = txto_by1.Text.Trim() == string.Empty ? 0 : Convert.ToDecimal(txto_by1.Text.Trim());
+        decimal o_by2 = txto_by2.Text.Trim() == string.Empty ? 0 : Convert.ToDecimal(txto_by2.Text.Trim());
         string o_by3 = PageValidate.InputText(txto_by3.Text, 50);
         // The month box is expected as "yyyy-MM"; "2024-03" becomes "2024-03-01 00:00:00", the
         // first day of that month.
-        DateTime o_month = DateTime.Parse(string.Format("{0}-01 00:00:00", txto_month.Text));
+        DateTime o_month;
+        if (txto_month.Text.Trim() == string.Empty || !DateTime.TryParse(string.Format("{0}-01 00:00:00", txto_month.Text), out o_month))
+        {
+            MessageBox.Show(this.Page, "错误！月份无效的格式！");
+            return;
+        }
         Guid o_eid = new Guid(hfo_eid.Value.Trim());
-        decimal o_zhiwujintie = Convert.ToDecimal(txto_zhiwujintie.Text.Trim());
-        decimal o_xingzheng = Convert.ToDecimal(txto_xingzheng.Text.Trim());
-        decimal o_keshijiegou = Convert.ToDecimal(txto_keshijiegou.Text.Trim());
-        decimal o_caokeshifei = Convert.ToDecimal(txto_caokeshifei.Text.Trim());
-        decimal o_zaodufei = Convert.ToDecimal(txto_zaodufei.Text.Trim());
-        decimal o_wanzixi = Convert.ToDecimal(txto_wanzixi.Text.Trim());
-        decimal o_kaoqing = Convert.ToDecimal(txto_kaoqing.Text.Trim());
+        decimal o_zhiwujintie = txto_zhiwujintie.Text.Trim() == string.Empty ? 0 : Convert.ToDecimal(txto_zhiwujintie.Text.Trim());
+        decimal o_xingzheng = txto_xingzheng.Text.Trim() == string.Empty ? 0 : Convert.ToDecimal(txto_xingzheng.Text.Trim());
+        decimal o_keshijiegou = txto_keshijiegou.Text.Trim() == string.Empty ? 0 : Convert.ToDecimal(txto_keshijiegou.Text.Trim());
+        decimal o_caokeshifei = txto_caokeshifei.Text.Trim() == string.Empty ? 0 : Convert.ToDecimal(txto_caokeshifei.Text.Trim());
+        decimal o_zaodufei = txto_zaodufei.Text.Trim() == string.Empty ? 0 : Convert.ToDecimal(txto_zaodufei.Text.Trim());
+        decimal o_wanzixi = txto_wanzixi.Text.Trim() == string.Empty ? 0 : Convert.ToDecimal(txto_wanzixi.Text.Trim());
+        decimal o_kaoqing = txto_kaoqing.Text.Trim() == string.Empty ? 0 : Convert.ToDecimal(txto_kaoqing.Text.Trim());
 
         SOLLAZO_Overtime_BLL bll = new SOLLAZO_Overtime_BLL();
         // Reloads the stored record and overwrites only these fields, so columns not on the form,

@@ -44,9 +44,8 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
 
 
 
-        // Integer division rounds down, so a file just under 5 MB gives 4 and passes; the check
-        // only rejects files of 5 MB or more.
-        if (excalFile.ContentLength / 1024 / 1024 > 4)
+        // Rejects files of more than 4 MB.
+        if (excalFile.ContentLength > 4 * 1024 * 1024)
         {
             MessageBox.Show(this, "最大只能上传4M的EXCAL文件！");
             return;
@@ -85,7 +84,12 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
             SOLLAZO_Employee_BLL employeeBLL = new SOLLAZO_Employee_BLL();
             // Every imported row gets the month picked on the page, not a month from the
             // spreadsheet; "2024-03" becomes the first of March 2024.
-            DateTime date = Convert.ToDateTime(string.Format("{0}-01 00:00:00 ", txtMonth.Text));
+            DateTime date;
+            if (txtMonth.Text.Trim() == string.Empty || !DateTime.TryParse(string.Format("{0}-01 00:00:00 ", txtMonth.Text), out date))
+            {
+                MessageBox.Show(this, "错误！月份无效的格式！");
+                return;
+            }
 
             try
             {

@@ -103,132 +103,137 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Edit : System.Web
 
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
-        float tempfloat = 0;
+        decimal tempfloat = 0;
         #region float验证
-		if(txtp_gangweijintie.Text.Trim()!=string.Empty && !float.TryParse(txtp_gangweijintie.Text,out tempfloat))
+		if(txtp_gangweijintie.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gangweijintie.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！岗位津贴无效的格式！");
             return;
 		} 
-		if(txtp_narujixiaogongzidehuogongzi.Text.Trim()!=string.Empty && !float.TryParse(txtp_narujixiaogongzidehuogongzi.Text,out tempfloat))
+		if(txtp_narujixiaogongzidehuogongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_narujixiaogongzidehuogongzi.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！纳入绩效工资的活工资无效的格式！");
             return;
 		} 
-		if(txtp_jixiaogognzi.Text.Trim()!=string.Empty && !float.TryParse(txtp_jixiaogognzi.Text,out tempfloat))
+		if(txtp_jixiaogognzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_jixiaogognzi.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！绩效工资无效的格式！");
             return;
 		} 
-		if(txtp_bufagongzi.Text.Trim()!=string.Empty && !float.TryParse(txtp_bufagongzi.Text,out tempfloat))
+		if(txtp_bufagongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_bufagongzi.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！补发工资无效的格式！");
             return;
 		} 
-		if(txtp_gerenjibenyiliaobaoxian.Text.Trim()!=string.Empty && !float.TryParse(txtp_gerenjibenyiliaobaoxian.Text,out tempfloat))
+		if(txtp_gerenjibenyiliaobaoxian.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gerenjibenyiliaobaoxian.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！（个人）基本医疗保险无效的格式！");
             return;
 		} 
-		if(txtp_shiyedanweishiyebaoxian.Text.Trim()!=string.Empty && !float.TryParse(txtp_shiyedanweishiyebaoxian.Text,out tempfloat))
+		if(txtp_shiyedanweishiyebaoxian.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_shiyedanweishiyebaoxian.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！（个人）事业单位失业保险无效的格式！");
             return;
 		} 
-		if(txtp_dabingyiliaojiuzhujin.Text.Trim()!=string.Empty && !float.TryParse(txtp_dabingyiliaojiuzhujin.Text,out tempfloat))
+		if(txtp_dabingyiliaojiuzhujin.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_dabingyiliaojiuzhujin.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！（个人）大病医疗救助金无效的格式！");
             return;
 		} 
-		if(txtp_zhufanggongjijin.Text.Trim()!=string.Empty && !float.TryParse(txtp_zhufanggongjijin.Text,out tempfloat))
+		if(txtp_zhufanggongjijin.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_zhufanggongjijin.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！（个人）住房公积金无效的格式！");
             return;
 		} 
-		if(txtp_gerensuodeshuei.Text.Trim()!=string.Empty && !float.TryParse(txtp_gerensuodeshuei.Text,out tempfloat))
+		if(txtp_gerensuodeshuei.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gerensuodeshuei.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！个人所得税无效的格式！");
             return;
 		} 
-		if(txtp_daikou1.Text.Trim()!=string.Empty && !float.TryParse(txtp_daikou1.Text,out tempfloat))
+		if(txtp_daikou1.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_daikou1.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！代扣1无效的格式！");
             return;
 		} 
-		if(txtp_daikou2.Text.Trim()!=string.Empty && !float.TryParse(txtp_daikou2.Text,out tempfloat))
+		if(txtp_daikou2.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_daikou2.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！代扣2无效的格式！");
             return;
 		} 
-		if(txtp_yingfazongeheji.Text.Trim()!=string.Empty && !float.TryParse(txtp_yingfazongeheji.Text,out tempfloat))
+		if(txtp_yingfazongeheji.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_yingfazongeheji.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！应发总额合计无效的格式！");
             return;
 		} 
-		if(txtp_shifazongeheji.Text.Trim()!=string.Empty && !float.TryParse(txtp_shifazongeheji.Text,out tempfloat))
+		if(txtp_shifazongeheji.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_shifazongeheji.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！实发总额合计无效的格式！");
             return;
 		} 
-		if(txtp_yingfagongzi.Text.Trim()!=string.Empty && !float.TryParse(txtp_yingfagongzi.Text,out tempfloat))
+		if(txtp_yingfagongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_yingfagongzi.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！应发工资无效的格式！");
             return;
 		} 
-		if(txtp_gangweigongzi.Text.Trim()!=string.Empty && !float.TryParse(txtp_gangweigongzi.Text,out tempfloat))
+		if(txtp_gangweigongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gangweigongzi.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！岗位工资无效的格式！");
             return;
 		} 
-		if(txtp_xinjigongzi.Text.Trim()!=string.Empty && !float.TryParse(txtp_xinjigongzi.Text,out tempfloat))
+		if(txtp_xinjigongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_xinjigongzi.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！薪级工资无效的格式！");
             return;
 		} 
-		if(txtp_gaodinggognzi.Text.Trim()!=string.Empty && !float.TryParse(txtp_gaodinggognzi.Text,out tempfloat))
+		if(txtp_gaodinggognzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gaodinggognzi.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！高定工资无效的格式！");
             return;
 		} 
-		if(txtp_baoliudiqubutie.Text.Trim()!=string.Empty && !float.TryParse(txtp_baoliudiqubutie.Text,out tempfloat))
+		if(txtp_baoliudiqubutie.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_baoliudiqubutie.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！保留地区补贴无效的格式！");
             return;
 		} 
-		if(txtp_baoliudiqubutieliue.Text.Trim()!=string.Empty && !float.TryParse(txtp_baoliudiqubutieliue.Text,out tempfloat))
+		if(txtp_baoliudiqubutieliue.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_baoliudiqubutieliue.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！保留地区补贴保留额无效的格式！");
             return;
 		} 
-		if(txtp_guojiajiankubianyuandiqujintie.Text.Trim()!=string.Empty && !float.TryParse(txtp_guojiajiankubianyuandiqujintie.Text,out tempfloat))
+		if(txtp_guojiajiankubianyuandiqujintie.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_guojiajiankubianyuandiqujintie.Text,out tempfloat))
 		{
 			MessageBox.Show(this.Page,"错误！国家艰苦边远地区津贴无效的格式！");
             return;
 		} 
         #endregion
         #region 字段内容
-        decimal p_gangweijintie =Convert.ToDecimal(txtp_gangweijintie.Text.Trim());
-        decimal p_narujixiaogongzidehuogongzi =Convert.ToDecimal(txtp_narujixiaogongzidehuogongzi.Text.Trim());
-        decimal p_jixiaogognzi =Convert.ToDecimal(txtp_jixiaogognzi.Text.Trim());
-        decimal p_bufagongzi =Convert.ToDecimal(txtp_bufagongzi.Text.Trim());
-        decimal p_gerenjibenyiliaobaoxian =Convert.ToDecimal(txtp_gerenjibenyiliaobaoxian.Text.Trim());
-        decimal p_shiyedanweishiyebaoxian =Convert.ToDecimal(txtp_shiyedanweishiyebaoxian.Text.Trim());
-        decimal p_dabingyiliaojiuzhujin =Convert.ToDecimal(txtp_dabingyiliaojiuzhujin.Text.Trim());
-        decimal p_zhufanggongjijin =Convert.ToDecimal(txtp_zhufanggongjijin.Text.Trim());
-        decimal p_gerensuodeshuei =Convert.ToDecimal(txtp_gerensuodeshuei.Text.Trim());
-        decimal p_daikou1 =Convert.ToDecimal(txtp_daikou1.Text.Trim());
+        decimal p_gangweijintie =txtp_gangweijintie.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_gangweijintie.Text.Trim());
+        decimal p_narujixiaogongzidehuogongzi =txtp_narujixiaogongzidehuogongzi.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_narujixiaogongzidehuogongzi.Text.Trim());
+        decimal p_jixiaogognzi =txtp_jixiaogognzi.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_jixiaogognzi.Text.Trim());
+        decimal p_bufagongzi =txtp_bufagongzi.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_bufagongzi.Text.Trim());
+        decimal p_gerenjibenyiliaobaoxian =txtp_gerenjibenyiliaobaoxian.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_gerenjibenyiliaobaoxian.Text.Trim());
+        decimal p_shiyedanweishiyebaoxian =txtp_shiyedanweishiyebaoxian.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_shiyedanweishiyebaoxian.Text.Trim());
+        decimal p_dabingyiliaojiuzhujin =txtp_dabingyiliaojiuzhujin.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_dabingyiliaojiuzhujin.Text.Trim());
+        decimal p_zhufanggongjijin =txtp_zhufanggongjijin.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_zhufanggongjijin.Text.Trim());
+        decimal p_gerensuodeshuei =txtp_gerensuodeshuei.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_gerensuodeshuei.Text.Trim());
+        decimal p_daikou1 =txtp_daikou1.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_daikou1.Text.Trim());
         Guid p_eid =  hfp_eid.Value.Trim() ==string.Empty ? Guid.Empty : new Guid(hfp_eid.Value);
-        decimal p_daikou2 =Convert.ToDecimal(txtp_daikou2.Text.Trim());
-        decimal p_yingfazongeheji =Convert.ToDecimal(txtp_yingfazongeheji.Text.Trim());
-        decimal p_shifazongeheji =Convert.ToDecimal(txtp_shifazongeheji.Text.Trim());
-        DateTime p_month = DateTime.Parse(string.Format("{0}-01 00:00:00", txtp_month.Text)); 
-        decimal p_yingfagongzi =Convert.ToDecimal(txtp_yingfagongzi.Text.Trim());
-        decimal p_gangweigongzi =Convert.ToDecimal(txtp_gangweigongzi.Text.Trim());
-        decimal p_xinjigongzi =Convert.ToDecimal(txtp_xinjigongzi.Text.Trim());
-        decimal p_gaodinggognzi =Convert.ToDecimal(txtp_gaodinggognzi.Text.Trim());
-        decimal p_baoliudiqubutie =Convert.ToDecimal(txtp_baoliudiqubutie.Text.Trim());
-        decimal p_baoliudiqubutieliue =Convert.ToDecimal(txtp_baoliudiqubutieliue.Text.Trim());
-        decimal p_guojiajiankubianyuandiqujintie =Convert.ToDecimal(txtp_guojiajiankubianyuandiqujintie.Text.Trim());
+        decimal p_daikou2 =txtp_daikou2.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_daikou2.Text.Trim());
+        decimal p_yingfazongeheji =txtp_yingfazongeheji.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_yingfazongeheji.Text.Trim());
+        decimal p_shifazongeheji =txtp_shifazongeheji.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_shifazongeheji.Text.Trim());
+        DateTime p_month;
+        if (txtp_month.Text.Trim()==string.Empty || !DateTime.TryParse(string.Format("{0}-01 00:00:00", txtp_month.Text), out p_month))
+        {
+            MessageBox.Show(this.Page,"错误！月份无效的格式！");
+            return;
+        }
+        decimal p_yingfagongzi =txtp_yingfagongzi.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_yingfagongzi.Text.Trim());
+        decimal p_gangweigongzi =txtp_gangweigongzi.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_gangweigongzi.Text.Trim());
+        decimal p_xinjigongzi =txtp_xinjigongzi.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_xinjigongzi.Text.Trim());
+        decimal p_gaodinggognzi =txtp_gaodinggognzi.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_gaodinggognzi.Text.Trim());
+        decimal p_baoliudiqubutie =txtp_baoliudiqubutie.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_baoliudiqubutie.Text.Trim());
+        decimal p_baoliudiqubutieliue =txtp_baoliudiqubutieliue.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_baoliudiqubutieliue.Text.Trim());
+        decimal p_guojiajiankubianyuandiqujintie =txtp_guojiajiankubianyuandiqujintie.Text.Trim()==string.Empty ? 0 : Convert.ToDecimal(txtp_guojiajiankubianyuandiqujintie.Text.Trim());
         #endregion
 
         SOLLAZO_Payroll_BLL bll = new SOLLAZO_Payroll_BLL();

@@ -32,7 +32,7 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
             MessageBox.Show(this, "该文件没有任何内容可读取，或数据被拦截无法读取！");
             return;
         }
-        if (excalFile.ContentLength / 1024 / 1024 > 4)
+        if (excalFile.ContentLength > 4 * 1024 * 1024)
         {
             MessageBox.Show(this, "最大只能上传4M的EXCAL文件！");
             return;
@@ -58,7 +58,12 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
 
             SOLLAZO_Payroll_BLL DAL = new SOLLAZO_Payroll_BLL();
             SOLLAZO_Employee_BLL employeeBll = new SOLLAZO_Employee_BLL();
-            DateTime temp_Datetime = Convert.ToDateTime(string.Format("{0}-01 00:00:00 ", txtMonth.Text));
+            DateTime temp_Datetime;
+            if (txtMonth.Text.Trim() == string.Empty || !DateTime.TryParse(string.Format("{0}-01 00:00:00 ", txtMonth.Text), out temp_Datetime))
+            {
+                MessageBox.Show(this, "错误！月份无效的格式！");
+                return;
+            }
             DateTime nowDateTime = DateTime.Now;
             try
             {

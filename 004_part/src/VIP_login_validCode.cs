@@ -60,7 +60,8 @@ public class VIP_login_validCode : System.Web.UI.Page
             int x2 = rnd.Next(100);
             int y2 = rnd.Next(40);
             Color clr = color[rnd.Next(color.Length)];
-            graph.DrawLine(new Pen(clr), x1, y1, x2, y2);//绘制直线 
+            using (Pen pen = new Pen(clr))
+                graph.DrawLine(pen, x1, y1, x2, y2);//绘制直线 
         }
         // Glyphs start at x = i * 15 + 8, giving 8, 23, 38 and 53 for four characters, all inside
         // the 80-pixel width.
@@ -69,11 +70,14 @@ public class VIP_login_validCode : System.Web.UI.Page
             //随机生成字体名 
             string fon = fonts[rnd.Next(fonts.Length)];
             //创建字体 
-            System.Drawing.Font font = new System.Drawing.Font(fon, 11);
-            //随机生成颜色 
-            Color clr = color[rnd.Next(color.Length)];
-            //添加文本到画板上 
-            graph.DrawString(checkCode[i].ToString(), font, new SolidBrush(clr), (float)i * 15 + 8, (float)(3));
+            using (System.Drawing.Font font = new System.Drawing.Font(fon, 11))
+            {
+                //随机生成颜色 
+                Color clr = color[rnd.Next(color.Length)];
+                //添加文本到画板上 
+                using (SolidBrush brush = new SolidBrush(clr))
+                    graph.DrawString(checkCode[i].ToString(), font, brush, (float)i * 15 + 8, (float)(3));
+            }
         }
         //清除该页输出缓存，设置该页无缓存 
 

@@ -142,10 +142,10 @@ namespace GZ_DBUtility
             exec sp_cursorclose @p1
             ";
             string isExistSql = @"SELECT 1 WHERE Exists(SELECT [name] FROM sysobjects WHERE NAME = 'Cursor_Pager' and type='P')";
-            object obj = SQLServerHelper.ExecuteScalar(WebConnection.ConnectionString, CommandType.Text, isExistSql);
+            object obj = SQLServerHelper.ExecuteScalar(ConnectionString, CommandType.Text, isExistSql);
             if (obj == null)
             {
-                SQLServerHelper.ExecuteNonQuery(WebConnection.ConnectionString, CommandType.Text, createSql);
+                SQLServerHelper.ExecuteNonQuery(ConnectionString, CommandType.Text, createSql);
             }
 
             SqlParameter paramSql = new SqlParameter("@sql", SqlDbType.NVarChar);
@@ -163,7 +163,7 @@ namespace GZ_DBUtility
             paramPageCount.Direction = ParameterDirection.Output;
 
 
-            DataSet ds = SQLServerHelper.ExecuteDataset(WebConnection.ConnectionString,
+            DataSet ds = SQLServerHelper.ExecuteDataset(ConnectionString,
                 CommandType.StoredProcedure,
                 "Cursor_Pager",
                 paramSql,

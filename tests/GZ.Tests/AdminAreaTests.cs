@@ -61,13 +61,15 @@ namespace GZ.Tests
         }
 
         [Fact]
-        public void ChangeRefusesAWrongOldPasswordAndATakenName()
+        public void ChangeRefusesAWrongOldPasswordATakenNameAndAMistypedPassword()
         {
             AddAdmin("change3", "old123");
             var client = new Client();
             client.AdminSignIn("change3", "old123");
             Assert.Equal("{\"state\":-1,\"msg\":\"用户名或密码错误！\"}", Change(client, "change3", "bad", "change4", "x"));
             Assert.Equal("{\"state\":-1,\"msg\":\"新用户名称已存在请重新填写！\"}", Change(client, "change3", "old123", "admin", "x"));
+            Assert.Equal("{\"state\":-1,\"msg\":\"两次密码输入不一致！\"}", client.Post("GZ/index/UpdatePassword.aspx", new Dictionary<string, string> {
+                { "oldName", "change3" }, { "oldPassword", "old123" }, { "newName", "change3" }, { "newPassword", "new1" }, { "newPasswordTow", "new2" } }));
         }
 
         [Fact]

@@ -58,6 +58,8 @@ namespace GZ.Tests
             Assert.Equal("8.50", employee.Field("txto_heji"));
             Assert.DoesNotContain("没有对应的", employee.Html);
 
+            employee.Submit(new Dictionary<string, string> { { "txtMonth", "2026-13" } }, "txtQuery");
+            Assert.Contains("错误！月份无效的格式！", employee.Html);
             employee.Submit(new Dictionary<string, string> { { "txtMonth", "2026-02" } }, "txtQuery");
             Assert.Contains("2026-02 没有对应的工资信息", employee.Html);
             Assert.Contains("2026-02 没有对应的加班信息", employee.Html);

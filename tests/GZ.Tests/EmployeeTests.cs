@@ -31,6 +31,11 @@ namespace GZ.Tests
             return client.Json(Folder + "SOLLAZO_Employee_Dataview.aspx?rows=10&page=1&" + filter);
         }
 
+        static string Password(string number)
+        {
+            return (string)AppFixture.Scalar("SELECT e_pass FROM SOLLAZO_Employee WHERE e_number = @n", new SqlParameter("@n", number));
+        }
+
         static JToken Row(Client client, string number)
         {
             return List(client, "e_number=" + number)["rows"].Single();
@@ -48,7 +53,8 @@ namespace GZ.Tests
             Assert.Equal(number, (string)row["e_number"]);
             Assert.Equal("女", (string)row["e_sex"]);
             Assert.Equal("True", (string)row["e_islogin"]);
-            Assert.Equal(GZ_Common.EncryptString.Encrypt("pw1", GZ_Common.EncryptString.passKey), (string)row["e_pass"]);
+            Assert.Null(row["e_pass"]);
+            Assert.Equal(GZ_Common.EncryptString.Encrypt("pw1", GZ_Common.EncryptString.passKey), Password(number));
         }
 
         [Fact]
@@ -69,19 +75,19 @@ namespace GZ.Tests
             var client = Client.Admin();
             string number = AppFixture.IdNumber("4401");
             string key = Add(client, "李四", number, "old1");
-            string stored = (string)Row(client, number)["e_pass"];
+            string stored = Password(number);
             var fields = new Dictionary<string, string> { { "txte_name", "李四改" }, { "txte_number", number }, { "txte_user", number },
                 { "txte_pass", "" }, { "txte_pass2", "" }, { "chke_islogin", "on" }, { "txte_sex", "男" }, { "txte_note", "改" } };
             client.Get(Folder + "SOLLAZO_Employee_Edit.aspx?id=" + key);
             Assert.Contains("window.close();window.opener.reload();", client.Submit(fields, "btnSubmit"));
             JToken row = Row(client, number);
             Assert.Equal("李四改", (string)row["e_name"]);
-            Assert.Equal(stored, (string)row["e_pass"]);
+            Assert.Equal(stored, Password(number));
 
             fields["txte_pass"] = fields["txte_pass2"] = "new2";
             client.Get(Folder + "SOLLAZO_Employee_Edit.aspx?id=" + key);
             client.Submit(fields, "btnSubmit");
-            Assert.Equal(GZ_Common.EncryptString.Encrypt("new2", GZ_Common.EncryptString.passKey), (string)Row(client, number)["e_pass"]);
+            Assert.Equal(GZ_Common.EncryptString.Encrypt("new2", GZ_Common.EncryptString.passKey), Password(number));
         }
 
         [Fact]

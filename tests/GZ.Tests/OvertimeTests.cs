@@ -70,6 +70,23 @@ namespace GZ.Tests
         }
 
         [Fact]
+        public void BlankAmountsSaveAsZeroButABadMonthSavesNothing()
+        {
+            var admin = Client.Admin();
+            string number = AppFixture.IdNumber("5301");
+            string eid = EmployeeTests.Add(admin, "空额", number, "pw");
+            var sheet = Sheet("空额", eid, "2025-13");
+            sheet["txto_heji"] = sheet["txto_kaoqing"] = "";
+            Assert.Contains("错误！月份无效的格式！", Add(admin, sheet));
+            Assert.Equal(0, (int)List(admin, "e_number=" + number)["total"]);
+            sheet["txto_month"] = "2025-12";
+            Assert.Contains("window.close();window.opener.reload('last');", Add(admin, sheet));
+            JToken row = List(admin, "e_number=" + number)["rows"].Single();
+            Assert.Equal("0.00", (string)row["o_heji"]);
+            Assert.Equal("0.00", (string)row["o_kaoqing"]);
+        }
+
+        [Fact]
         public void EditChangesAmountsAndMonth()
         {
             var admin = Client.Admin();
@@ -84,6 +101,16 @@ namespace GZ.Tests
             JToken row = List(admin, "e_number=" + number)["rows"].Single();
             Assert.Equal("2025-06", (string)row["o_month"]);
             Assert.Equal("99.25", (string)row["o_heji"]);
+
+            admin.Get(Folder + "SOLLAZO_Overtime_Edit.aspx?id=" + id);
+            sheet["txto_month"] = "";
+            Assert.Contains("错误！月份无效的格式！", admin.Submit(sheet, "btnSubmit"));
+            Assert.Equal("2025-06", (string)List(admin, "e_number=" + number)["rows"][0]["o_month"]);
+            admin.Get(Folder + "SOLLAZO_Overtime_Edit.aspx?id=" + id);
+            sheet["txto_month"] = "2025-06";
+            sheet["txto_heji"] = "";
+            Assert.Contains("window.close();window.opener.reload();", admin.Submit(sheet, "btnSubmit"));
+            Assert.Equal("0.00", (string)List(admin, "e_number=" + number)["rows"][0]["o_heji"]);
         }
 
         [Fact]
@@ -148,11 +175,12 @@ namespace GZ.Tests
         }
 
         [Fact]
-        public void ImportWithAnUnknownEmployeeKeepsNothing()
+        public void ImportWithAnUnknownEmployeeOrABadMonthKeepsNothing()
         {
             var admin = Client.Admin();
             string n1 = AppFixture.IdNumber("5301");
             EmployeeTests.Add(admin, "在册", n1, "pw");
+            Assert.Contains("错误！月份无效的格式！", Import(admin, "2025-13", Workbook(new[] { "在册", n1 })));
             string html = Import(admin, "2025-08", Workbook(new[] { "在册", n1 }, new[] { "不在册", "000" }));
             Assert.Contains("该员工在员工列表中不存在！", html);
             Assert.Equal(0, (int)List(admin, "e_number=" + n1)["total"]);

@@ -92,11 +92,12 @@ namespace GZ.Tests
         }
 
         [Fact]
-        public void ImportWithAStrangerKeepsNothingOtherwise()
+        public void ImportWithAStrangerOrABadMonthKeepsNothingOtherwise()
         {
             var admin = Client.Admin();
             string n1 = AppFixture.IdNumber("6101"), stranger = AppFixture.IdNumber("6101");
             EmployeeTests.Add(admin, "在册工", n1, "pw");
+            Assert.Contains("错误！月份无效的格式！", Import(admin, "2025-13", false, new[] { "在册工", n1 }));
             Assert.Contains("该员工在员工列表中不存在！", Import(admin, "2025-09", false, new[] { "在册工", n1 }, new[] { "陌生", stranger }));
             Assert.Equal(0, (int)List(admin, "e_number=" + n1)["total"]);
             Assert.Equal(0, (int)admin.Json("GZ/system/SOLLAZO_Employee/SOLLAZO_Employee_Dataview.aspx?rows=10&page=1&e_number=" + stranger)["total"]);
@@ -124,6 +125,14 @@ namespace GZ.Tests
             fields["txtp_gerensuodeshuei"] = "88.80";
             Assert.Contains("window.close();window.opener.reload();", admin.Submit(fields, "btnSubmit"));
             Assert.Equal("88.80", (string)List(admin, "p_month=2025-10&e_number=" + number)["rows"][0]["p_gerensuodeshuei"]);
+
+            admin.Get(Folder + "SOLLAZO_Payroll_Edit.aspx?id=" + id);
+            fields = EditFields(admin, "");
+            fields["txtp_daikou2"] = "";
+            Assert.Contains("错误！月份无效的格式！", admin.Submit(fields, "btnSubmit"));
+            fields["txtp_month"] = "2025-10";
+            Assert.Contains("window.close();window.opener.reload();", admin.Submit(fields, "btnSubmit"));
+            Assert.Equal("0.00", (string)List(admin, "p_month=2025-10&e_number=" + number)["rows"][0]["p_daikou2"]);
 
             admin.Get(Folder + "SOLLAZO_Payroll_Edit.aspx?id=" + id);
             Assert.Contains("错误！ 已该月份 该会员已存在工资信息！", admin.Submit(EditFields(admin, "2025-11"), "btnSubmit"));

@@ -54,6 +54,7 @@ namespace GZ.Tests
         {
             var client = new Client();
             client.AdminSignIn("admin", "wrong");
+            Assert.Contains("用户名或密码错误 登录失败！", client.Html);
             Assert.EndsWith("SysLogin.aspx", client.Url.AbsolutePath);
             Assert.Null(client.Cookie("Google_GZCookie"));
         }
