@@ -77,7 +77,6 @@ public class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_Dataview : Page, IRequi
             query.AddColumn(SOLLAZO_Employee_DAL.e_name);
             query.AddColumn(SOLLAZO_Employee_DAL.e_number);
             query.AddColumn(SOLLAZO_Employee_DAL.e_user);
-            query.AddColumn(SOLLAZO_Employee_DAL.e_pass);
             query.AddColumn(SOLLAZO_Employee_DAL.e_islogin);
             query.AddColumn(SOLLAZO_Employee_DAL.e_sex);
             query.AddColumn(SOLLAZO_Employee_DAL.e_sort);
