@@ -19,7 +19,7 @@ trap 'exit 0' INT TERM
 
 dotnet stubs/SqlServer/bin/Release/net10.0/SqlServer.dll 14330 "$DATA" db/GZ.sql &
 pids+=($!)
-fastcgi-mono-server4 /applications=/:"$ROOT/004_part" /socket=tcp:127.0.0.1:9000 /loglevels=Standard &
+fastcgi-mono-server4 /applications=/:"$ROOT/GZ_Web" /socket=tcp:127.0.0.1:9000 /loglevels=Standard &
 pids+=($!)
 cat > "$RUN/nginx.conf" <<CONF
 daemon off;
@@ -37,9 +37,9 @@ http {
     client_max_body_size 8m;
     server {
         listen 127.0.0.1:8080;
-        root $ROOT/004_part;
+        root $ROOT/GZ_Web;
         index Default.aspx;
-        location ~ /(bin|src)/ { deny all; }
+        location ~ (/bin/|\.cs\$) { deny all; }
         location / {
             try_files \$uri @mono;
         }
