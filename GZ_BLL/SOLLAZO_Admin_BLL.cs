@@ -59,17 +59,17 @@ namespace GZ_BLL
         /// <summary>
         /// 游标查询分页
         /// </summary>
-        public DataTable CursorQueryData(int pageindex, int pagesize, MyQuery query, out int recoredcount)
+        public DataTable CursorQueryData(int pageindex, int pagesize, MyQuery query, out int recordCount)
         {
             int PageCount;
             // This overload drops the page count and returns only the rows and the total record
             // count.
-            return CursorQueryData(pageindex, pagesize, query, out PageCount, out recoredcount);
+            return CursorQueryData(pageindex, pagesize, query, out PageCount, out recordCount);
         }
-        public DataTable CursorQueryData(int pageindex, int pagesize, MyQuery query, out int PageCount, out int recoredcount)
+        public DataTable CursorQueryData(int pageindex, int pagesize, MyQuery query, out int PageCount, out int recordCount)
         {
             // query.ToSql() builds the SQL text given to the cursor paging in the data layer.
-            return service.CursorPageingQuery(query.ToSql(), pageindex, pagesize, out PageCount, out recoredcount);
+            return service.CursorPageingQuery(query.ToSql(), pageindex, pagesize, out PageCount, out recordCount);
         }
 		/// <summary>
 		/// 更新一条数据

@@ -42,19 +42,19 @@ namespace GZ_BLL
         /// Convenience overload for callers that only need the record count; the page count is
         /// computed and discarded.
         /// </summary>
-        public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int recoredcount)
+        public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int recordCount)
         {
             int pagecount;
 
-            return CursorQueryData(pageindex,pagesize,query,out pagecount,out recoredcount);
+            return CursorQueryData(pageindex,pagesize,query,out pagecount,out recordCount);
         }
          /// <summary>
          /// The query object is turned into SQL text here, so the data class gets a string rather
          /// than the MyQuery instance.
          /// </summary>
-         public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int PageCount, out int recoredcount)
+         public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int PageCount, out int recordCount)
         {
-            return service.CursorPageingQuery(query.ToSql(),pageindex,pagesize,out PageCount, out recoredcount);
+            return service.CursorPageingQuery(query.ToSql(),pageindex,pagesize,out PageCount, out recordCount);
         }
         public bool Update(GZ_Model.SOLLAZO_Department_Model model)
         {

@@ -16,7 +16,7 @@ namespace GZ_BLL
         private readonly GZ_DAL.SOLLAZO_Employee_DAL service = new GZ_DAL.SOLLAZO_Employee_DAL();
 
         /// <summary>
-        /// 使用该标识来保存Session或Cookse中
+        /// 使用该标识来保存Session或Cookie中
         /// </summary>
         public static readonly string Employee = "Privenex_employee";
         /// <summary>
@@ -50,19 +50,19 @@ namespace GZ_BLL
         /// Convenience overload for callers that only need the record count; the page count is
         /// computed and discarded.
         /// </summary>
-        public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int recoredcount)
+        public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int recordCount)
         {
             int pagecount;
 
-            return CursorQueryData(pageindex, pagesize, query, out pagecount, out recoredcount);
+            return CursorQueryData(pageindex, pagesize, query, out pagecount, out recordCount);
         }
         /// <summary>
         /// The query is turned into SQL text here before it reaches the cursor paging in the data
         /// class.
         /// </summary>
-        public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int PageCount, out int recoredcount)
+        public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int PageCount, out int recordCount)
         {
-            return service.CursorPageingQuery(query.ToSql(), pageindex, pagesize, out PageCount, out recoredcount);
+            return service.CursorPageingQuery(query.ToSql(), pageindex, pagesize, out PageCount, out recordCount);
         }
         public bool Update(GZ_Model.SOLLAZO_Employee_Model model)
         {

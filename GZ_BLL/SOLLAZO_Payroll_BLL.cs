@@ -37,18 +37,18 @@ namespace GZ_BLL
         /// <summary>
         /// Overload for callers that only need the record count; the page count is discarded.
         /// </summary>
-        public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int recoredcount)
+        public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int recordCount)
         {
             int pagecount;
 
-            return CursorQueryData(pageindex,pagesize,query,out pagecount,out recoredcount);
+            return CursorQueryData(pageindex,pagesize,query,out pagecount,out recordCount);
         }
          /// <summary>
          /// Converts the query to SQL text before handing it to the data class's cursor paging.
          /// </summary>
-         public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int PageCount, out int recoredcount)
+         public DataTable CursorQueryData(int pageindex, int pagesize, GZ_DBUtility.MyQuery query, out int PageCount, out int recordCount)
         {
-            return service.CursorPageingQuery(query.ToSql(),pageindex,pagesize,out PageCount, out recoredcount);
+            return service.CursorPageingQuery(query.ToSql(),pageindex,pagesize,out PageCount, out recordCount);
         }
         public bool Update(GZ_Model.SOLLAZO_Payroll_Model model)
         {

@@ -466,9 +466,9 @@ namespace GZ_DAL
         /// 分页获取数据列表
         /// </summary>
 		/// <param name="execSql">查询语句，带select，不支持distinct和group by</param>
-		public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount, out int recoredcount)
+		public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount, out int recordCount)
 		{
-			DataTable dt = CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recoredcount);
+			DataTable dt = CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recordCount);
 			return dt;
 		}
 

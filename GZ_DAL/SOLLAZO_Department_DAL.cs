@@ -28,27 +28,27 @@ namespace GZ_DAL
         /// </summary>
         public SqlParameter GetParam(string columnName, object value)
         {
-            SqlParameter sqlParamter = null;
+            SqlParameter sqlParameter = null;
             if (d_id == columnName)
-                sqlParamter = d_idParam(value);
+                sqlParameter = d_idParam(value);
             else
             if (d_name == columnName)
-                sqlParamter = d_nameParam(value);
+                sqlParameter = d_nameParam(value);
             else
             if (d_index == columnName)
-                sqlParamter = d_indexParam(value);
+                sqlParameter = d_indexParam(value);
             else
             if (d_sort == columnName)
-                sqlParamter = d_sortParam(value);
+                sqlParameter = d_sortParam(value);
             else
             if (d_cdate == columnName)
-                sqlParamter = d_cdateParam(value);
+                sqlParameter = d_cdateParam(value);
             else
             if (d_note == columnName)
-                sqlParamter = d_noteParam(value);
+                sqlParameter = d_noteParam(value);
             else
                 throw new Exception("列名无法找到对应的参数构造方法！");
-            return sqlParamter;
+            return sqlParameter;
         }
         #endregion
 
@@ -57,45 +57,45 @@ namespace GZ_DAL
         {
             // The size arguments follow the column types: 16 bytes for a uniqueidentifier, 4 for
             // int, and the NVarChar length caps the text.
-            SqlParameter paramter = new SqlParameter("@d_id", SqlDbType.UniqueIdentifier, 16);
-            paramter.SourceColumn = "d_id";
-            paramter.Value = value;
-            return paramter;
+            SqlParameter parameter = new SqlParameter("@d_id", SqlDbType.UniqueIdentifier, 16);
+            parameter.SourceColumn = "d_id";
+            parameter.Value = value;
+            return parameter;
         }
         private SqlParameter d_nameParam(Object value)
         {
-            SqlParameter paramter = new SqlParameter("@d_name", SqlDbType.NVarChar, 50);
-            paramter.SourceColumn = "d_name";
-            paramter.Value = value;
-            return paramter;
+            SqlParameter parameter = new SqlParameter("@d_name", SqlDbType.NVarChar, 50);
+            parameter.SourceColumn = "d_name";
+            parameter.Value = value;
+            return parameter;
         }
         private SqlParameter d_indexParam(Object value)
         {
-            SqlParameter paramter = new SqlParameter("@d_index", SqlDbType.Int, 4);
-            paramter.SourceColumn = "d_index";
-            paramter.Value = value;
-            return paramter;
+            SqlParameter parameter = new SqlParameter("@d_index", SqlDbType.Int, 4);
+            parameter.SourceColumn = "d_index";
+            parameter.Value = value;
+            return parameter;
         }
         private SqlParameter d_sortParam(Object value)
         {
-            SqlParameter paramter = new SqlParameter("@d_sort", SqlDbType.Int, 4);
-            paramter.SourceColumn = "d_sort";
-            paramter.Value = value;
-            return paramter;
+            SqlParameter parameter = new SqlParameter("@d_sort", SqlDbType.Int, 4);
+            parameter.SourceColumn = "d_sort";
+            parameter.Value = value;
+            return parameter;
         }
         private SqlParameter d_cdateParam(Object value)
         {
-            SqlParameter paramter = new SqlParameter("@d_cdate", SqlDbType.DateTime);
-            paramter.SourceColumn = "d_cdate";
-            paramter.Value = value;
-            return paramter;
+            SqlParameter parameter = new SqlParameter("@d_cdate", SqlDbType.DateTime);
+            parameter.SourceColumn = "d_cdate";
+            parameter.Value = value;
+            return parameter;
         }
         private SqlParameter d_noteParam(Object value)
         {
-            SqlParameter paramter = new SqlParameter("@d_note", SqlDbType.NVarChar, 500);
-            paramter.SourceColumn = "d_note";
-            paramter.Value = value;
-            return paramter;
+            SqlParameter parameter = new SqlParameter("@d_note", SqlDbType.NVarChar, 500);
+            parameter.SourceColumn = "d_note";
+            parameter.Value = value;
+            return parameter;
         }
         #endregion
         #region  Method
@@ -337,9 +337,9 @@ namespace GZ_DAL
             DataTable data = this.FastPageInfo(WebConnection.ConnectionString, d_id, TableName, pageindex, pagesize, query, out count);
             return data;
         }
-        public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount, out int recoredcount)
+        public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount, out int recordCount)
         {
-            DataTable data = this.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recoredcount);
+            DataTable data = this.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recordCount);
             return data;
         }
 

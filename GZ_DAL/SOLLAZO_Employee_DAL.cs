@@ -418,11 +418,11 @@ namespace GZ_DAL
 		/// <summary>
 		///由游标实现分页查询
 		/// </summary>
-		public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount,out int recoredcount)
+		public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount,out int recordCount)
 		{
 			pageCount = 0;
-			recoredcount = 0;
-			var table = base.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize,out pageCount,out recoredcount);
+			recordCount = 0;
+			var table = base.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize,out pageCount,out recordCount);
 			return table;
 		}
 

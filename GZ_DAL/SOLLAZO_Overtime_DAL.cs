@@ -576,12 +576,12 @@ namespace GZ_DAL
         /// <param name="execSql">执行的SQL语句</param>
         /// <param name="pageindex">页码：从1开始</param>
         /// <param name="pagesize">每页显示的大小</param>
-        /// <param name="recoredcount">总记录数</param>
+        /// <param name="recordCount">总记录数</param>
         /// <returns>返回分页后的记录</returns>
-        public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount, out int recoredcount)
+        public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount, out int recordCount)
         {
-            // pageindex starts at 1. pageCount and recoredcount are set by CursorPageInfo.
-            DataTable dt = base.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recoredcount);
+            // pageindex starts at 1. pageCount and recordCount are set by CursorPageInfo.
+            DataTable dt = base.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recordCount);
             return dt;
         }
 

@@ -619,10 +619,10 @@ namespace GZ_DAL
         /// through the out parameters.
         /// </summary>
         public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount,
-                                    out int recoredcount)
+                                    out int recordCount)
         {
             DataTable dt = CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount,
-                                          out recoredcount);
+                                          out recordCount);
             return dt;
         }
 		#endregion		

@@ -29,7 +29,7 @@ namespace GZ_DBUtility
         /// <summary>
         /// 只有连接部分, 分页查询自己连接主表
         /// </summary>
-        public string ToFasShowtFrom()
+        public string ToFastShowFrom()
         {
             return joins.ToString();
         }

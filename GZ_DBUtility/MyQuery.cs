@@ -27,7 +27,7 @@ namespace GZ_DBUtility
 
         private List<MyParameter> parameterList = null;
 
-        MyFrom form = null;
+        MyFrom from = null;
 
         private int top = -1;
 
@@ -35,12 +35,12 @@ namespace GZ_DBUtility
             this.top = top;
         }
 
-        public MyQuery(MyFrom form)
+        public MyQuery(MyFrom from)
         {
             columnList = new List<MyColumn>();
             orderList = new List<MyOrder>();
             parameterList = new List<MyParameter>();
-            this.form = form;
+            this.from = from;
         }
 
 
@@ -67,52 +67,52 @@ namespace GZ_DBUtility
         public MyQuery AddParam(SqlParameter param, OperType operType)
         {
             param.ParameterName = string.Format("{0}{1}", param.ParameterName, parameterList.Count);
-            MyParameter paramenter = new MyParameter(param, operType, false);
-            parameterList.Add(paramenter);
+            MyParameter parameter = new MyParameter(param, operType, false);
+            parameterList.Add(parameter);
             return this;
         }
 
         public MyQuery AddParam(SqlParameter param, OperType operType, bool isOr, int group)
         {
             param.ParameterName = string.Format("{0}{1}", param.ParameterName, parameterList.Count);
-            MyParameter paramenter = new MyParameter(param, operType, isOr, group);
-            parameterList.Add(paramenter);
+            MyParameter parameter = new MyParameter(param, operType, isOr, group);
+            parameterList.Add(parameter);
             return this;
         }
 
         public MyQuery AddParam(SqlParameter param, OperType operType, bool isOr)
         {
             param.ParameterName = string.Format("{0}{1}", param.ParameterName, parameterList.Count);
-            MyParameter paramenter = new MyParameter(param, operType, isOr);
-            parameterList.Add(paramenter);
+            MyParameter parameter = new MyParameter(param, operType, isOr);
+            parameterList.Add(parameter);
             return this;
         }
 
         public MyQuery AddParam(string where, bool isOr)
         {
-            MyParameter paramenter = new MyParameter(where, isOr);
-            parameterList.Add(paramenter);
+            MyParameter parameter = new MyParameter(where, isOr);
+            parameterList.Add(parameter);
             return this;
         }
 
         public MyQuery AddParam(string where, bool isOr, int group)
         {
-            MyParameter paramenter = new MyParameter(where, isOr, group);
-            parameterList.Add(paramenter);
+            MyParameter parameter = new MyParameter(where, isOr, group);
+            parameterList.Add(parameter);
             return this;
         }
 
         public MyQuery AddParam(string where, SqlParameter param)
         {
-            MyParameter paramenter = new MyParameter(where, param);
-            parameterList.Add(paramenter);
+            MyParameter parameter = new MyParameter(where, param);
+            parameterList.Add(parameter);
             return this;
         }
 
         public MyQuery AddParam(string where, SqlParameter param, bool isOr)
         {
-            MyParameter paramenter = new MyParameter(where, param, isOr);
-            parameterList.Add(paramenter);
+            MyParameter parameter = new MyParameter(where, param, isOr);
+            parameterList.Add(parameter);
             return this;
         }
 
@@ -153,7 +153,7 @@ namespace GZ_DBUtility
 
 
             sb.Append(" FROM ");
-            sb.Append(form.ToFastFrom());
+            sb.Append(from.ToFastFrom());
 
             for (int i = 0; i < parameterList.Count; i++)
             {
@@ -214,14 +214,14 @@ namespace GZ_DBUtility
 
         public string ToFastFrom()
         {
-            return form.ToFastFrom();
+            return from.ToFastFrom();
         }
 
 
 
         public string ToFastShowFrom()
         {
-            return form.ToFasShowtFrom();
+            return from.ToFastShowFrom();
         }
 
 

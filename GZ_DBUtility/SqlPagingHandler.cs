@@ -7,11 +7,11 @@ namespace GZ_DBUtility
 {
 
     /// <summary>
-    /// Provides access to Sql Server para paging mechanisms.
+    /// Provides access to Sql Server paging mechanisms.
     /// </summary>
     public abstract class SqlPagingHandler
     {
-        public DataTable FastPageInfo(string ConnectionString, string keyID,  string MainTableMain, int pageindex, int pageSize, MyQuery query, out int dataCount)
+        public DataTable FastPageInfo(string ConnectionString, string keyID,  string MainTableName, int pageindex, int pageSize, MyQuery query, out int dataCount)
         {
             #region init sql clause
             string columns = query.ToFastColumn();
@@ -34,20 +34,20 @@ namespace GZ_DBUtility
             dataCount = count;
 
 
-            int calcPageSzie = pageSize;
+            int calcPageSize = pageSize;
 
-            int calcTopy = pageSize * (pageindex);//需返回数据的行数
+            int calcTop = pageSize * (pageindex);//需返回数据的行数
 
 
             //若需返回数据的行数大于数据总行数，则所有数据均可显示在当前页
             //若需返回数据的行数小于数据总行数，则取某一页数据时就需要消除大于总行数的那一部分数据
-            if (count < calcTopy)
+            if (count < calcTop)
             {
-                calcPageSzie = calcPageSzie - (calcTopy - count);
-                calcTopy = count;
+                calcPageSize = calcPageSize - (calcTop - count);
+                calcTop = count;
             }
 
-            if (calcPageSzie > 0)
+            if (calcPageSize > 0)
             {
 
                 if (where == string.Empty)
@@ -90,15 +90,15 @@ namespace GZ_DBUtility
 
                 sqlPage = string.Format(strSqlPage,
                     columns,
-                    calcPageSzie,
-                    calcTopy,
+                    calcPageSize,
+                    calcTop,
                     keyID,
                     orderColumns,
                     from,
                     where,
                     order,
                     pageOrder,
-                    MainTableMain,
+                    MainTableName,
                     keyID,
                     showFrom);
 
@@ -112,17 +112,17 @@ namespace GZ_DBUtility
             return SQLServerHelper.DataTable(ConnectionString, CommandType.Text, sqlPage, param);
         }
 
-        public int SelectCount(string ConnectionString, string fromStr, string keyID,  string whereClauses, SqlParameter[] paramenters)
+        public int SelectCount(string ConnectionString, string fromStr, string keyID,  string whereClauses, SqlParameter[] parameters)
         {
             string commandText = "Select Count(*) From (Select distinct {0} From {1} {2}) as t";
 
             commandText = string.Format(commandText, keyID, fromStr, (whereClauses == null || whereClauses == string.Empty) ? "" : " WHERE " + whereClauses);
-            return Convert.ToInt32(SQLServerHelper.ExecuteScalar(ConnectionString, CommandType.Text, commandText, paramenters));
+            return Convert.ToInt32(SQLServerHelper.ExecuteScalar(ConnectionString, CommandType.Text, commandText, parameters));
         }
 
 
         #region generic
-        public DataTable CursorPageInfo(string ConnectionString, string execSql, int currentPage, int pagesize, out int pagecount, out int recoredcount)
+        public DataTable CursorPageInfo(string ConnectionString, string execSql, int currentPage, int pagesize, out int pagecount, out int recordCount)
         {
             string createSql = @"
             create procedure Cursor_Pager
@@ -172,7 +172,7 @@ namespace GZ_DBUtility
                 paramRecordCount,
                 paramPageCount);
 
-            recoredcount = paramRecordCount.Value != Convert.DBNull ? Convert.ToInt32(paramRecordCount.Value) : 0;
+            recordCount = paramRecordCount.Value != Convert.DBNull ? Convert.ToInt32(paramRecordCount.Value) : 0;
             pagecount = paramPageCount.Value != Convert.DBNull ? Convert.ToInt32(paramPageCount.Value) : 0;
             return ds.Tables[1];
         }

@@ -141,7 +141,7 @@ namespace SqlServerStandIn
         {
             var w = new TokenWriter();
             w.EnvChange(1, "GZ", "master");
-            w.Byte(0xE3); w.UShort(8); w.Byte(7); w.Byte(5); w.Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); w.Byte(0);
+            w.Byte(0xE3); w.UShort(8); w.Byte(7); w.Byte(5); w.Bytes(TokenWriter.Collation); w.Byte(0);
             w.EnvChange(4, "4096", "4096");
             const string program = "SQL Server stand-in";
             w.Byte(0xAD); w.UShort(1 + 4 + 1 + program.Length * 2 + 4);
@@ -332,7 +332,7 @@ namespace SqlServerStandIn
     /// <summary>Builds reply tokens.</summary>
     class TokenWriter
     {
-        static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
+        public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
         readonly MemoryStream ms = new MemoryStream();
 
         public byte[] ToArray() { return ms.ToArray(); }

@@ -67,9 +67,9 @@ public class GZ_client_Query : Page, IRequiresSessionState
             GZ_Common.MessageBox.Show(this, "错误！月份无效的格式！");
             return;
         }
-        SOLLAZO_Payroll_BLL nn = new SOLLAZO_Payroll_BLL();
-        GZ_Model.SOLLAZO_Payroll_Model monthModel = nn.GetMonthModel(key, time);
-        SOLLAZO_Employee_BLL nn2;
+        SOLLAZO_Payroll_BLL payrollBll = new SOLLAZO_Payroll_BLL();
+        GZ_Model.SOLLAZO_Payroll_Model monthModel = payrollBll.GetMonthModel(key, time);
+        SOLLAZO_Employee_BLL employeeBll;
         if (monthModel == null)
         {
             this.PanelPayrollEmpty.Visible = true;
@@ -90,8 +90,8 @@ public class GZ_client_Query : Page, IRequiresSessionState
             this.txtp_zhufanggongjijin.Text = monthModel.p_zhufanggongjijin.ToString();
             this.txtp_gerensuodeshuei.Text = monthModel.p_gerensuodeshuei.ToString();
             this.txtp_daikou1.Text = monthModel.p_daikou1.ToString();
-            nn2 = new SOLLAZO_Employee_BLL();
-            GZ_Model.SOLLAZO_Employee_Model payrollEmployee = nn2.GetModel(monthModel.p_eid);
+            employeeBll = new SOLLAZO_Employee_BLL();
+            GZ_Model.SOLLAZO_Employee_Model payrollEmployee = employeeBll.GetModel(monthModel.p_eid);
             this.ddlp_eid.Text = payrollEmployee.e_name;
             this.txtp_daikou2.Text = monthModel.p_daikou2.ToString();
             this.txtp_yingfazongeheji.Text = monthModel.p_yingfazongeheji.ToString();
@@ -123,8 +123,8 @@ public class GZ_client_Query : Page, IRequiresSessionState
             this.txto_by2.Text = overtimeModel.o_by2.ToString();
             this.txto_by3.Text = overtimeModel.o_by3.ToString();
             this.txto_month.Text = (overtimeModel.o_month != DateTime.MinValue) ? overtimeModel.o_month.ToString("yyyy-MM") : string.Empty;
-            nn2 = new SOLLAZO_Employee_BLL();
-            GZ_Model.SOLLAZO_Employee_Model overtimeEmployee = nn2.GetModel(overtimeModel.o_eid);
+            employeeBll = new SOLLAZO_Employee_BLL();
+            GZ_Model.SOLLAZO_Employee_Model overtimeEmployee = employeeBll.GetModel(overtimeModel.o_eid);
             this.ddlo_eid.Text = overtimeEmployee.e_name;
             this.txto_zhiwujintie.Text = overtimeModel.o_zhiwujintie.ToString();
             this.txto_xingzheng.Text = overtimeModel.o_xingzheng.ToString();

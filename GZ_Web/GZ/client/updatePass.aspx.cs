@@ -27,10 +27,10 @@ public class GZ_client_updatePass : Page, IRequiresSessionState
         }
         else
         {
-            SOLLAZO_Employee_BLL nn = new SOLLAZO_Employee_BLL();
-            GZ_Model.SOLLAZO_Employee_Model model = nn.GetModel(new Guid(SOLLAZO_Employee_BLL.GetLoginKey()));
+            SOLLAZO_Employee_BLL bll = new SOLLAZO_Employee_BLL();
+            GZ_Model.SOLLAZO_Employee_Model model = bll.GetModel(new Guid(SOLLAZO_Employee_BLL.GetLoginKey()));
             model.e_pass = EncryptString.Encrypt(password, EncryptString.passKey);
-            if (nn.Update(model))
+            if (bll.Update(model))
             {
                 MessageBox.Show(this, "已提交修改密码！");
             }

@@ -39,8 +39,8 @@ public class GZ_login_SysLogin : System.Web.UI.Page
         //验证验证码
         if (yzmPanel.Visible)
         {
-            string vaildcode = txtValidCode.Text;
-            if ((vaildcode == String.Empty))
+            string validCode = txtValidCode.Text;
+            if ((validCode == String.Empty))
             {
                 StaticOper.MessagePop(this, " 用户名或密码错误 登录失败！");
                 return;
@@ -51,7 +51,7 @@ public class GZ_login_SysLogin : System.Web.UI.Page
             // needs a new image.
             Session["CheckCode"] = null;
             // The comparison ignores case.
-            if ((checkcode == null) || !(vaildcode.ToLower() == checkcode.ToString().ToLower()))
+            if ((checkcode == null) || !(validCode.ToLower() == checkcode.ToString().ToLower()))
             {
                 labTs.Text = "验证码输入不正确";
                 return;

@@ -12,12 +12,12 @@ public class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_Delete : Page, IRequire
         SOLLAZO_Admin_BLL.NotLoginBack();
         if (base.Request["deleteKey"] != null)
         {
-            SOLLAZO_Employee_BLL nn = new SOLLAZO_Employee_BLL();
+            SOLLAZO_Employee_BLL bll = new SOLLAZO_Employee_BLL();
             JsonObject json = new JsonObject();
             try
             {
                 keys = new string[] { base.Request["deleteKey"].ToString() };
-                if (nn.Delete(keys) == 1)
+                if (bll.Delete(keys) == 1)
                 {
                     json.Accumulate("state", 1);
                     json.Accumulate("data", "已删除该项!");
@@ -38,7 +38,7 @@ public class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_Delete : Page, IRequire
         }
         else if (base.Request["deleteList"] != null)
         {
-            SOLLAZO_Employee_BLL nn = new SOLLAZO_Employee_BLL();
+            SOLLAZO_Employee_BLL bll = new SOLLAZO_Employee_BLL();
             JsonObject json = new JsonObject();
             string list = base.Request["deleteList"].ToString().Trim();
             if (list.Trim() == string.Empty)
@@ -51,7 +51,7 @@ public class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_Delete : Page, IRequire
                 try
                 {
                     keys = list.Split(new char[] { ',' });
-                    int count = nn.Delete(keys);
+                    int count = bll.Delete(keys);
                     json.Accumulate("state", 1);
                     json.Accumulate("data", count);
                 }

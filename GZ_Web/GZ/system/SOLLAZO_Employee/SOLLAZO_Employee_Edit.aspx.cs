@@ -65,8 +65,8 @@ public class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_Edit : Page, IRequiresS
             string pass = PageValidate.InputText(this.txte_pass.Text, 50);
             bool isLogin = this.chke_islogin.Checked;
             string sex = PageValidate.InputText(this.txte_sex.Text, 1);
-            SOLLAZO_Employee_BLL nn = new SOLLAZO_Employee_BLL();
-            SOLLAZO_Employee_Model model = nn.GetModel(new Guid(this.ViewState["key"].ToString()));
+            SOLLAZO_Employee_BLL bll = new SOLLAZO_Employee_BLL();
+            SOLLAZO_Employee_Model model = bll.GetModel(new Guid(this.ViewState["key"].ToString()));
             model.e_note = note;
             model.e_did = new Guid(departmentId);
             model.e_name = name;
@@ -78,7 +78,7 @@ public class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_Edit : Page, IRequiresS
             }
             model.e_islogin = isLogin;
             model.e_sex = sex;
-            if (nn.Update(model))
+            if (bll.Update(model))
             {
                 MessageBox.ResponseScript(this, "window.close();window.opener.reload();");
             }
@@ -101,12 +101,12 @@ public class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_Edit : Page, IRequiresS
                 query.AddColumn(SOLLAZO_Department_DAL.d_id);
                 query.AddColumn(SOLLAZO_Department_DAL.d_name);
                 query.AddOrder(SOLLAZO_Department_DAL.d_sort);
-                SOLLAZO_Department_BLL nn = new SOLLAZO_Department_BLL();
-                DataTable dt = nn.QueryData(query);
+                SOLLAZO_Department_BLL departmentBll = new SOLLAZO_Department_BLL();
+                DataTable dt = departmentBll.QueryData(query);
                 StaticOper.FillDwList(dt, this.ddle_did, true);
                 this.ViewState["key"] = base.Request["id"].ToString();
-                SOLLAZO_Employee_BLL nn2 = new SOLLAZO_Employee_BLL();
-                SOLLAZO_Employee_Model model = nn2.GetModel(new Guid(this.ViewState["key"].ToString()));
+                SOLLAZO_Employee_BLL bll = new SOLLAZO_Employee_BLL();
+                SOLLAZO_Employee_Model model = bll.GetModel(new Guid(this.ViewState["key"].ToString()));
                 this.txte_note.Text = (model.e_note != null) ? model.e_note.ToString() : string.Empty;
                 this.ddle_did.Text = model.e_did.ToString();
                 this.txte_name.Text = (model.e_name != null) ? model.e_name.ToString() : string.Empty;

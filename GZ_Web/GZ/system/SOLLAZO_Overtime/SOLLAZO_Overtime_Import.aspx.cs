@@ -24,7 +24,7 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
     }
 
     /// <summary>
-    /// Set only by OutEorr, so the catch block can tell a validation message it should show as-is
+    /// Set only by OutError, so the catch block can tell a validation message it should show as-is
     /// from an unexpected failure.
     /// </summary>
     bool isMyError = false;
@@ -32,11 +32,11 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
     /// <summary>
     /// 导入表格文件 到临时表
     /// </summary>
-    /// <param name="excalFile"></param>
-    private void ImportExcal(HttpPostedFile excalFile)
+    /// <param name="excelFile"></param>
+    private void ImportExcel(HttpPostedFile excelFile)
     {
         // Guards against an empty upload before NPOI tries to read it.
-        if (excalFile.ContentLength == 0)
+        if (excelFile.ContentLength == 0)
         {
             MessageBox.Show(this, "该文件没有任何内容可读取，或数据被拦截无法读取！");
             return;
@@ -45,7 +45,7 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
 
 
         // Rejects files of more than 4 MB.
-        if (excalFile.ContentLength > 4 * 1024 * 1024)
+        if (excelFile.ContentLength > 4 * 1024 * 1024)
         {
             MessageBox.Show(this, "最大只能上传4M的EXCAL文件！");
             return;
@@ -53,11 +53,11 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
 
         // Column names used below, such as "姓名", must match the spreadsheet's header text exactly,
         // or the row indexer throws.
-        DataTable dtExcal = NewNPOI.RenderDataTableFromExcel(excalFile.InputStream, 0, 1);//npoi助手类
+        DataTable dtExcel = NewNPOI.RenderDataTableFromExcel(excelFile.InputStream, 0, 1);//npoi助手类
 
 
 
-        if (dtExcal.Rows.Count == 0)
+        if (dtExcel.Rows.Count == 0)
         {
             MessageBox.Show(this, string.Format("错误 EXCAL中没有可读取的信息 ！"));
             return;
@@ -93,7 +93,7 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
 
             try
             {
-                foreach (DataRow dtRow in dtExcal.Rows)
+                foreach (DataRow dtRow in dtExcel.Rows)
                 {
 
                     GZ_Model.SOLLAZO_Overtime_Model model = new GZ_Model.SOLLAZO_Overtime_Model();
@@ -114,8 +114,8 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
 
                     if (empKey == null || empKey == System.Convert.DBNull)
                     {
-                        OutEorr(string.Format("{0} {1} 该员工在员工列表中不存在！ ", name, idcard));
-                        // OutEorr throws, so this return is never reached; the throw itself rolls
+                        OutError(string.Format("{0} {1} 该员工在员工列表中不存在！ ", name, idcard));
+                        // OutError throws, so this return is never reached; the throw itself rolls
                         // back the whole import.
                         return;
                     }
@@ -144,7 +144,7 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
 
                     if (!result)
                     {
-                        OutEorr(string.Format("出错了 第{0}行导入失败！", line));
+                        OutError(string.Format("出错了 第{0}行导入失败！", line));
                     }
                 }
 
@@ -194,13 +194,13 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
 
         if (value == string.Empty)
         {
-            OutEorr(string.Format("错误！ 第{0}行 {1}是必填项！", rowindex, column));
+            OutError(string.Format("错误！ 第{0}行 {1}是必填项！", rowindex, column));
         }
 
         // A maxLength of -1 turns off the length check.
         if (maxLength != -1 && value.Length > maxLength)
         {
-            OutEorr(string.Format("错误！ 第{0}行 {1}最多只能输入{2}个字符！", rowindex, column, maxLength));
+            OutError(string.Format("错误！ 第{0}行 {1}最多只能输入{2}个字符！", rowindex, column, maxLength));
         }
 
         return value;
@@ -213,7 +213,7 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
     /// <returns></returns>
     private decimal VDecimal(object objValue, string column, int rowindex, bool isAllowNull)
     {
-        // A blank cell with isAllowNull becomes 0; a blank required cell throws through OutEorr.
+        // A blank cell with isAllowNull becomes 0; a blank required cell throws through OutError.
         var value = objValue.ToString().Trim();
 
         if (isAllowNull && value == string.Empty)
@@ -223,13 +223,13 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
 
         if (value == string.Empty)
         {
-            OutEorr(string.Format("错误！ 第{0}行 {1}是必填项！", rowindex, column));
+            OutError(string.Format("错误！ 第{0}行 {1}是必填项！", rowindex, column));
         }
 
         decimal decValue = new decimal(0);
         if (!decimal.TryParse(value, out decValue))
         {
-            OutEorr(string.Format("错误！ 第{0}行 {1} 无效的格式！", rowindex, column));
+            OutError(string.Format("错误！ 第{0}行 {1} 无效的格式！", rowindex, column));
         }
         return decValue;
     }
@@ -239,7 +239,7 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
         DateTime dateTime = DateTime.MinValue;
         if (!DateTime.TryParse(value.ToString(), out dateTime))
         {
-            OutEorr(string.Format("错误！ 第{0}行 {1}！", rowindex, message));
+            OutError(string.Format("错误！ 第{0}行 {1}！", rowindex, message));
         }
         return dateTime.ToLocalTime().ToString();
     }
@@ -252,7 +252,7 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
         int intValue = 0;
         if (!int.TryParse(strvalue, out intValue))
         {
-            OutEorr(string.Format("错误！ 第{0}行 {1}！", rowindex, message));
+            OutError(string.Format("错误！ 第{0}行 {1}！", rowindex, message));
         }
         return intValue;
     }
@@ -260,7 +260,7 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
     /// <summary>
     /// Always throws; callers rely on this to stop at the first bad value.
     /// </summary>
-    private void OutEorr(string message)
+    private void OutError(string message)
     {
         isMyError = true;
         throw new Exception(message);
@@ -274,7 +274,7 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
         if (file != null)
         {
 
-            ImportExcal(file);
+            ImportExcel(file);
         }
     }
 }

@@ -89,24 +89,24 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Insert : System
         }
 
         //数字验证
-        decimal tryParseInt = 0;
+        decimal tryParseDecimal = 0;
 
 
-        if (txto_heji.Text.Trim() != string.Empty && !decimal.TryParse(txto_heji.Text, out tryParseInt))
+        if (txto_heji.Text.Trim() != string.Empty && !decimal.TryParse(txto_heji.Text, out tryParseDecimal))
         {
             MessageBox.Show(this.Page, "错误！合计无效的格式！");
             return 3;
         }
 
 
-        if (txto_by1.Text.Trim() != string.Empty && !decimal.TryParse(txto_by1.Text, out tryParseInt))
+        if (txto_by1.Text.Trim() != string.Empty && !decimal.TryParse(txto_by1.Text, out tryParseDecimal))
         {
             MessageBox.Show(this.Page, "错误！备用字段1（数值）无效的格式！");
             return 3;
         }
 
 
-        if (txto_by2.Text.Trim() != string.Empty && !decimal.TryParse(txto_by2.Text, out tryParseInt))
+        if (txto_by2.Text.Trim() != string.Empty && !decimal.TryParse(txto_by2.Text, out tryParseDecimal))
         {
             MessageBox.Show(this.Page, "错误！备用字段2（数值）无效的格式！");
             return 3;
@@ -122,49 +122,49 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Insert : System
         }
 
 
-        if (txto_zhiwujintie.Text.Trim() != string.Empty && !decimal.TryParse(txto_zhiwujintie.Text, out tryParseInt))
+        if (txto_zhiwujintie.Text.Trim() != string.Empty && !decimal.TryParse(txto_zhiwujintie.Text, out tryParseDecimal))
         {
             MessageBox.Show(this.Page, "错误！职务津贴无效的格式！");
             return 3;
         }
 
 
-        if (txto_xingzheng.Text.Trim() != string.Empty && !decimal.TryParse(txto_xingzheng.Text, out tryParseInt))
+        if (txto_xingzheng.Text.Trim() != string.Empty && !decimal.TryParse(txto_xingzheng.Text, out tryParseDecimal))
         {
             MessageBox.Show(this.Page, "错误！行政无效的格式！");
             return 3;
         }
 
 
-        if (txto_keshijiegou.Text.Trim() != string.Empty && !decimal.TryParse(txto_keshijiegou.Text, out tryParseInt))
+        if (txto_keshijiegou.Text.Trim() != string.Empty && !decimal.TryParse(txto_keshijiegou.Text, out tryParseDecimal))
         {
             MessageBox.Show(this.Page, "错误！课时结构费无效的格式！");
             return 3;
         }
 
 
-        if (txto_caokeshifei.Text.Trim() != string.Empty && !decimal.TryParse(txto_caokeshifei.Text, out tryParseInt))
+        if (txto_caokeshifei.Text.Trim() != string.Empty && !decimal.TryParse(txto_caokeshifei.Text, out tryParseDecimal))
         {
             MessageBox.Show(this.Page, "错误！超课时费无效的格式！");
             return 3;
         }
 
 
-        if (txto_zaodufei.Text.Trim() != string.Empty && !decimal.TryParse(txto_zaodufei.Text, out tryParseInt))
+        if (txto_zaodufei.Text.Trim() != string.Empty && !decimal.TryParse(txto_zaodufei.Text, out tryParseDecimal))
         {
             MessageBox.Show(this.Page, "错误！早读费无效的格式！");
             return 3;
         }
 
 
-        if (txto_wanzixi.Text.Trim() != string.Empty && !decimal.TryParse(txto_wanzixi.Text, out tryParseInt))
+        if (txto_wanzixi.Text.Trim() != string.Empty && !decimal.TryParse(txto_wanzixi.Text, out tryParseDecimal))
         {
             MessageBox.Show(this.Page, "错误！晚自习费无效的格式！");
             return 3;
         }
 
 
-        if (txto_kaoqing.Text.Trim() != string.Empty && !decimal.TryParse(txto_kaoqing.Text, out tryParseInt))
+        if (txto_kaoqing.Text.Trim() != string.Empty && !decimal.TryParse(txto_kaoqing.Text, out tryParseDecimal))
         {
             MessageBox.Show(this.Page, "错误！考勤无效的格式！");
             return 3;

@@ -103,104 +103,104 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Edit : System.Web
 
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
-        decimal tempfloat = 0;
-        #region float验证
-		if(txtp_gangweijintie.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gangweijintie.Text,out tempfloat))
+        decimal tempDecimal = 0;
+        #region decimal验证
+		if(txtp_gangweijintie.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gangweijintie.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！岗位津贴无效的格式！");
             return;
 		} 
-		if(txtp_narujixiaogongzidehuogongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_narujixiaogongzidehuogongzi.Text,out tempfloat))
+		if(txtp_narujixiaogongzidehuogongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_narujixiaogongzidehuogongzi.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！纳入绩效工资的活工资无效的格式！");
             return;
 		} 
-		if(txtp_jixiaogognzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_jixiaogognzi.Text,out tempfloat))
+		if(txtp_jixiaogognzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_jixiaogognzi.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！绩效工资无效的格式！");
             return;
 		} 
-		if(txtp_bufagongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_bufagongzi.Text,out tempfloat))
+		if(txtp_bufagongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_bufagongzi.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！补发工资无效的格式！");
             return;
 		} 
-		if(txtp_gerenjibenyiliaobaoxian.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gerenjibenyiliaobaoxian.Text,out tempfloat))
+		if(txtp_gerenjibenyiliaobaoxian.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gerenjibenyiliaobaoxian.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！（个人）基本医疗保险无效的格式！");
             return;
 		} 
-		if(txtp_shiyedanweishiyebaoxian.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_shiyedanweishiyebaoxian.Text,out tempfloat))
+		if(txtp_shiyedanweishiyebaoxian.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_shiyedanweishiyebaoxian.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！（个人）事业单位失业保险无效的格式！");
             return;
 		} 
-		if(txtp_dabingyiliaojiuzhujin.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_dabingyiliaojiuzhujin.Text,out tempfloat))
+		if(txtp_dabingyiliaojiuzhujin.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_dabingyiliaojiuzhujin.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！（个人）大病医疗救助金无效的格式！");
             return;
 		} 
-		if(txtp_zhufanggongjijin.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_zhufanggongjijin.Text,out tempfloat))
+		if(txtp_zhufanggongjijin.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_zhufanggongjijin.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！（个人）住房公积金无效的格式！");
             return;
 		} 
-		if(txtp_gerensuodeshuei.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gerensuodeshuei.Text,out tempfloat))
+		if(txtp_gerensuodeshuei.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gerensuodeshuei.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！个人所得税无效的格式！");
             return;
 		} 
-		if(txtp_daikou1.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_daikou1.Text,out tempfloat))
+		if(txtp_daikou1.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_daikou1.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！代扣1无效的格式！");
             return;
 		} 
-		if(txtp_daikou2.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_daikou2.Text,out tempfloat))
+		if(txtp_daikou2.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_daikou2.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！代扣2无效的格式！");
             return;
 		} 
-		if(txtp_yingfazongeheji.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_yingfazongeheji.Text,out tempfloat))
+		if(txtp_yingfazongeheji.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_yingfazongeheji.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！应发总额合计无效的格式！");
             return;
 		} 
-		if(txtp_shifazongeheji.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_shifazongeheji.Text,out tempfloat))
+		if(txtp_shifazongeheji.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_shifazongeheji.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！实发总额合计无效的格式！");
             return;
 		} 
-		if(txtp_yingfagongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_yingfagongzi.Text,out tempfloat))
+		if(txtp_yingfagongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_yingfagongzi.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！应发工资无效的格式！");
             return;
 		} 
-		if(txtp_gangweigongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gangweigongzi.Text,out tempfloat))
+		if(txtp_gangweigongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gangweigongzi.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！岗位工资无效的格式！");
             return;
 		} 
-		if(txtp_xinjigongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_xinjigongzi.Text,out tempfloat))
+		if(txtp_xinjigongzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_xinjigongzi.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！薪级工资无效的格式！");
             return;
 		} 
-		if(txtp_gaodinggognzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gaodinggognzi.Text,out tempfloat))
+		if(txtp_gaodinggognzi.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_gaodinggognzi.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！高定工资无效的格式！");
             return;
 		} 
-		if(txtp_baoliudiqubutie.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_baoliudiqubutie.Text,out tempfloat))
+		if(txtp_baoliudiqubutie.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_baoliudiqubutie.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！保留地区补贴无效的格式！");
             return;
 		} 
-		if(txtp_baoliudiqubutieliue.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_baoliudiqubutieliue.Text,out tempfloat))
+		if(txtp_baoliudiqubutieliue.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_baoliudiqubutieliue.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！保留地区补贴保留额无效的格式！");
             return;
 		} 
-		if(txtp_guojiajiankubianyuandiqujintie.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_guojiajiankubianyuandiqujintie.Text,out tempfloat))
+		if(txtp_guojiajiankubianyuandiqujintie.Text.Trim()!=string.Empty && !decimal.TryParse(txtp_guojiajiankubianyuandiqujintie.Text,out tempDecimal))
 		{
 			MessageBox.Show(this.Page,"错误！国家艰苦边远地区津贴无效的格式！");
             return;

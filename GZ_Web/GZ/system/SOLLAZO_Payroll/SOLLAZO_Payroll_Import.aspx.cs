@@ -23,16 +23,16 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
     /// <summary>
     /// 导入EXCAL 数据
     /// </summary>
-    /// <param name="excalFile"></param>
-    private void ImportExcal(HttpPostedFile excalFile)
+    /// <param name="excelFile"></param>
+    private void ImportExcel(HttpPostedFile excelFile)
     {
         #region 验证文件
-        if (excalFile.ContentLength == 0)
+        if (excelFile.ContentLength == 0)
         {
             MessageBox.Show(this, "该文件没有任何内容可读取，或数据被拦截无法读取！");
             return;
         }
-        if (excalFile.ContentLength > 4 * 1024 * 1024)
+        if (excelFile.ContentLength > 4 * 1024 * 1024)
         {
             MessageBox.Show(this, "最大只能上传4M的EXCAL文件！");
             return;
@@ -40,8 +40,8 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
         #endregion
 
         #region 读取数据
-        DataTable excalTable = NewNPOI.RenderDataTableFromExcel(excalFile.InputStream, 0, 2);
-        if (excalTable.Rows.Count == 0)
+        DataTable excelTable = NewNPOI.RenderDataTableFromExcel(excelFile.InputStream, 0, 2);
+        if (excelTable.Rows.Count == 0)
         {
             MessageBox.Show(this, string.Format("错误 EXCAL中没有可读取的信息 ！"));
             return;
@@ -56,10 +56,10 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
             Guid importGuid = Guid.NewGuid();
             string importKey = importGuid.ToString();
 
-            SOLLAZO_Payroll_BLL DAL = new SOLLAZO_Payroll_BLL();
+            SOLLAZO_Payroll_BLL bll = new SOLLAZO_Payroll_BLL();
             SOLLAZO_Employee_BLL employeeBll = new SOLLAZO_Employee_BLL();
-            DateTime temp_Datetime;
-            if (txtMonth.Text.Trim() == string.Empty || !DateTime.TryParse(string.Format("{0}-01 00:00:00 ", txtMonth.Text), out temp_Datetime))
+            DateTime month;
+            if (txtMonth.Text.Trim() == string.Empty || !DateTime.TryParse(string.Format("{0}-01 00:00:00 ", txtMonth.Text), out month))
             {
                 MessageBox.Show(this, "错误！月份无效的格式！");
                 return;
@@ -67,7 +67,7 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
             DateTime nowDateTime = DateTime.Now;
             try
             {
-                foreach (DataRow row in excalTable.Rows)
+                foreach (DataRow row in excelTable.Rows)
                 {
                     SOLLAZO_Payroll_Model model = new SOLLAZO_Payroll_Model();
                     model.p_id = Guid.NewGuid();
@@ -78,17 +78,17 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
                     {
                         continue;
                     }
-                    else if ((rowindex - 3) == excalTable.Rows.Count) //读取到最后一行是空行 就跳出循环
+                    else if ((rowindex - 3) == excelTable.Rows.Count) //读取到最后一行是空行 就跳出循环
                     {
                         continue;
                     }
 
                     #region e form
 
-                    object txtp_AccountNumber = VString(row["账号"], rowindex, "账号", 50, false);
-                    object p_name = VString(row["姓名"], rowindex, "姓名", 50, false);
-                    object txtp_IdentityCard = VString(row["身份证"], rowindex, " 身份证", 50, false);
-                    var employee = employeeBll.GetEmpKey(p_name.ToString(), txtp_IdentityCard.ToString(), Trans);
+                    object accountNumber = VString(row["账号"], rowindex, "账号", 50, false);
+                    object name = VString(row["姓名"], rowindex, "姓名", 50, false);
+                    object identityCard = VString(row["身份证"], rowindex, " 身份证", 50, false);
+                    var employee = employeeBll.GetEmpKey(name.ToString(), identityCard.ToString(), Trans);
 
                     if (employee == null || employee == DBNull.Value)
                     {
@@ -96,10 +96,10 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
                         {
                             SOLLAZO_Employee_Model newEmployeeModel = new SOLLAZO_Employee_Model();
                             newEmployeeModel.e_id = Guid.NewGuid();
-                            newEmployeeModel.e_name = p_name.ToString();
-                            newEmployeeModel.e_number = txtp_IdentityCard.ToString();
-                            newEmployeeModel.e_user = txtp_AccountNumber.ToString();
-                            newEmployeeModel.e_pass = txtp_IdentityCard.ToString();
+                            newEmployeeModel.e_name = name.ToString();
+                            newEmployeeModel.e_number = identityCard.ToString();
+                            newEmployeeModel.e_user = accountNumber.ToString();
+                            newEmployeeModel.e_pass = identityCard.ToString();
                             newEmployeeModel.e_islogin = true;
                             newEmployeeModel.e_sex = "男";
                             newEmployeeModel.e_note = "工资导入时系统自动新增员工";
@@ -110,7 +110,7 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
                         }
                         else
                         {
-                            StaticOper.MessagePop(this, string.Format("{0} {1} 该员工在员工列表中不存在！ ", p_name, txtp_IdentityCard));
+                            StaticOper.MessagePop(this, string.Format("{0} {1} 该员工在员工列表中不存在！ ", name, identityCard));
                             return;
                         }
                     }
@@ -144,20 +144,20 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
 		            model.p_shifazongeheji = VDecimal(row["实发总额合计"], "实发总额合计", rowindex,true);
         		
                     model.p_importKey=importKey;
-                    model.p_month = temp_Datetime;
+                    model.p_month = month;
                     model.p_cdate = nowDateTime;
 
-                    bool issucc = DAL.Add(model, Trans);
+                    bool issucc = bll.Add(model, Trans);
                     if (!issucc)
                     {
-                        OutEorr(string.Format("出错了 第{0}行导入失败！", rowindex));
+                        OutError(string.Format("出错了 第{0}行导入失败！", rowindex));
                     }
 
                 }
 
 
                 Trans.Commit();
-                MessageBox.ResponseScript(this.Page, string.Format("alert('已导入 {1} 工资！'); window.opener.reloadImport('{0}');", importKey, temp_Datetime.ToString("yyyy-MM")));
+                MessageBox.ResponseScript(this.Page, string.Format("alert('已导入 {1} 工资！'); window.opener.reloadImport('{0}');", importKey, month.ToString("yyyy-MM")));
             }
             catch (ThreadAbortException) { }
             catch (Exception ext)
@@ -194,11 +194,11 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
         {
             if (strValue == string.Empty)
             {
-                OutEorr(string.Format("错误！ 第{0}行 {1}是必填项！", rowindex, column));
+                OutError(string.Format("错误！ 第{0}行 {1}是必填项！", rowindex, column));
             }
             if (maxLength != -1 && strValue.Length > maxLength)
             {
-                OutEorr(string.Format("错误！ 第{0}行 {1}最多只能输入{2}个字符！", rowindex, column, maxLength));
+                OutError(string.Format("错误！ 第{0}行 {1}最多只能输入{2}个字符！", rowindex, column, maxLength));
             }
             return strValue;
         }
@@ -215,12 +215,12 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
         {
             if (strValue == string.Empty)
             {
-                OutEorr(string.Format("错误！ 第{0}行 {1}是必填项！", rowindex, column));
+                OutError(string.Format("错误！ 第{0}行 {1}是必填项！", rowindex, column));
             }
             decimal tempDe = new decimal(0);
             if (!decimal.TryParse(strValue, out tempDe))
             {
-                OutEorr(string.Format("错误！ 第{0}行 {1} 无效的格式！", rowindex, column));
+                OutError(string.Format("错误！ 第{0}行 {1} 无效的格式！", rowindex, column));
             }
             return tempDe;
         }
@@ -238,7 +238,7 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
         DateTime tempDateTime = DateTime.MinValue;
         if (!DateTime.TryParse(value.ToString(), out tempDateTime))
         {
-            OutEorr(string.Format("错误！ 第{0}行 {1}！", rowindex, message));
+            OutError(string.Format("错误！ 第{0}行 {1}！", rowindex, message));
         }
         return tempDateTime.ToLocalTime().ToString();
     }
@@ -256,13 +256,13 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
         int tempInt = 0;
         if (!int.TryParse(v, out tempInt))
         {
-            OutEorr(string.Format("错误！ 第{0}行 {1}！", rowindex, message));
+            OutError(string.Format("错误！ 第{0}行 {1}！", rowindex, message));
         }
         return tempInt;
     }
 	private bool isMyError = false;
 	
-	private void OutEorr(string message)
+	private void OutError(string message)
 	{
 		isMyError = true;
 		throw new Exception(message);
@@ -274,7 +274,7 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
         HttpPostedFile file = FileUpload.PostedFile;
         if (file != null)
         {
-            ImportExcal(file);
+            ImportExcel(file);
         }
     }
 }
