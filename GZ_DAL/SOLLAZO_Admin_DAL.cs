@@ -457,9 +457,7 @@ namespace GZ_DAL
         /// </summary>
 		public DataTable PageingQuery(int pageindex, int pagesize, MyQuery query, out int count)
 		{
-			DataTable dt = FastPageInfo(WebConnection.ConnectionString, a_id, TableName, pageindex, pagesize, query, out count);
-
-			return dt;
+			return FastPageInfo(WebConnection.ConnectionString, a_id, TableName, pageindex, pagesize, query, out count);
 		}
 
 		/// <summary>
@@ -468,8 +466,7 @@ namespace GZ_DAL
 		/// <param name="execSql">查询语句，带select，不支持distinct和group by</param>
 		public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount, out int recordCount)
 		{
-			DataTable dt = CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recordCount);
-			return dt;
+			return CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recordCount);
 		}
 
 		/// <summary>

@@ -201,7 +201,7 @@ namespace GZ_DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete from " + TableName + " ");
             strSql.Append(" where " + d_id + "=@" + d_id + " ");
-            SqlParameter parameter = this.d_idParam((object)key);
+            SqlParameter parameter = this.d_idParam(key);
             int result = 0;
             if (tran != null)
             {
@@ -334,13 +334,11 @@ namespace GZ_DAL
         /// </summary>
         public DataTable PageingQuery(int pageindex, int pagesize, MyQuery query,out int count)
         {
-            DataTable data = this.FastPageInfo(WebConnection.ConnectionString, d_id, TableName, pageindex, pagesize, query, out count);
-            return data;
+            return this.FastPageInfo(WebConnection.ConnectionString, d_id, TableName, pageindex, pagesize, query, out count);
         }
         public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount, out int recordCount)
         {
-            DataTable data = this.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recordCount);
-            return data;
+            return this.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recordCount);
         }
 
         public bool isExist(string where, params SqlParameter[] param)

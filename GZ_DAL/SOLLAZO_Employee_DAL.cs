@@ -411,19 +411,14 @@ namespace GZ_DAL
 		/// </summary>
 		public DataTable PageingQuery(int pageindex, int pagesize, MyQuery query, out int count)
 		{
-			count = 0;
-			var table = base.FastPageInfo(WebConnection.ConnectionString, e_id, TableName, pageindex, pagesize, query, out count);
-			return table;
+			return base.FastPageInfo(WebConnection.ConnectionString, e_id, TableName, pageindex, pagesize, query, out count);
 		}
 		/// <summary>
 		///由游标实现分页查询
 		/// </summary>
 		public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount,out int recordCount)
 		{
-			pageCount = 0;
-			recordCount = 0;
-			var table = base.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize,out pageCount,out recordCount);
-			return table;
+			return base.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize,out pageCount,out recordCount);
 		}
 
 		/// <summary>
@@ -466,8 +461,7 @@ namespace GZ_DAL
 			p_name.Value = name;
 			var p_number = new SqlParameter("@e_number", SqlDbType.NVarChar);
 			p_number.Value = number;
-			var result=SQLServerHelper.ExecuteScalar(tran, CommandType.Text, sqlString,p_name, p_number);
-			return result;
+			return SQLServerHelper.ExecuteScalar(tran, CommandType.Text, sqlString,p_name, p_number);
 		}
 
 		public DataRow Login(string username, string password)
@@ -481,8 +475,7 @@ namespace GZ_DAL
 			number.Value = username;
 			var pwd=new SqlParameter("e_pass",SqlDbType.NVarChar);
 			pwd.Value = GZ_Common.EncryptString.Encrypt(password, GZ_Common.EncryptString.passKey);
-			var result = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), number, pwd);
-			return result;
+			return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(), number, pwd);
 		}
 		#endregion
 	}

@@ -288,17 +288,17 @@ namespace GZ_DAL
                         {
                              this.o_idParam(model.o_id==Guid.Empty?DBNull.Value:(object)model.o_id),
                              this.o_eidParam(model.o_eid==Guid.Empty?DBNull.Value:(object)model.o_eid),
-                             this.o_zhiwujintieParam((object)model.o_zhiwujintie),
-                             this.o_xingzhengParam((object)model.o_xingzheng),
-                             this.o_keshijiegouParam((object)model.o_keshijiegou),
-                             this.o_caokeshifeiParam((object)model.o_caokeshifei),
-                             this.o_zaodufeiParam((object)model.o_zaodufei),
-                             this.o_wanzixiParam((object)model.o_wanzixi),
-                             this.o_kaoqingParam((object)model.o_kaoqing),
+                             this.o_zhiwujintieParam(model.o_zhiwujintie),
+                             this.o_xingzhengParam(model.o_xingzheng),
+                             this.o_keshijiegouParam(model.o_keshijiegou),
+                             this.o_caokeshifeiParam(model.o_caokeshifei),
+                             this.o_zaodufeiParam(model.o_zaodufei),
+                             this.o_wanzixiParam(model.o_wanzixi),
+                             this.o_kaoqingParam(model.o_kaoqing),
                              this.o_kaoqingbeizhuParam(model.o_kaoqingbeizhu),
-                             this.o_hejiParam((object)model.o_heji),
-                             this.o_by1Param((object)model.o_by1),
-                             this.o_by2Param((object)model.o_by2),
+                             this.o_hejiParam(model.o_heji),
+                             this.o_by1Param(model.o_by1),
+                             this.o_by2Param(model.o_by2),
                              this.o_by3Param(model.o_by3),
                              this.o_monthParam(model.o_month==DateTime.MinValue?DBNull.Value:(object)model.o_month),
                              this.o_cdateParam(model.o_cdate==DateTime.MinValue?DBNull.Value:(object)model.o_cdate),
@@ -353,17 +353,17 @@ namespace GZ_DAL
             {
                 this.o_idParam(model.o_id==Guid.Empty?DBNull.Value:(object)model.o_id),
                 this.o_eidParam(model.o_eid==Guid.Empty?DBNull.Value:(object)model.o_eid),
-                this.o_zhiwujintieParam((object)model.o_zhiwujintie),
-                this.o_xingzhengParam((object)model.o_xingzheng),
-                this.o_keshijiegouParam((object)model.o_keshijiegou),
-                this.o_caokeshifeiParam((object)model.o_caokeshifei),
-                this.o_zaodufeiParam((object)model.o_zaodufei),
-                this.o_wanzixiParam((object)model.o_wanzixi),
-                this.o_kaoqingParam((object)model.o_kaoqing),
+                this.o_zhiwujintieParam(model.o_zhiwujintie),
+                this.o_xingzhengParam(model.o_xingzheng),
+                this.o_keshijiegouParam(model.o_keshijiegou),
+                this.o_caokeshifeiParam(model.o_caokeshifei),
+                this.o_zaodufeiParam(model.o_zaodufei),
+                this.o_wanzixiParam(model.o_wanzixi),
+                this.o_kaoqingParam(model.o_kaoqing),
                 this.o_kaoqingbeizhuParam(model.o_kaoqingbeizhu),
-                this.o_hejiParam((object)model.o_heji),
-                this.o_by1Param((object)model.o_by1),
-                this.o_by2Param((object)model.o_by2),
+                this.o_hejiParam(model.o_heji),
+                this.o_by1Param(model.o_by1),
+                this.o_by2Param(model.o_by2),
                 this.o_by3Param(model.o_by3),
                 this.o_monthParam(model.o_month==DateTime.MinValue?DBNull.Value:(object)model.o_month),
                 this.o_cdateParam(model.o_cdate==DateTime.MinValue?DBNull.Value:(object)model.o_cdate),
@@ -567,8 +567,7 @@ namespace GZ_DAL
         {
             // The total row count is returned through count, and the rows for the requested page
             // are returned as the table. o_id is the key column passed in for paging.
-            DataTable dt = base.FastPageInfo(WebConnection.ConnectionString, o_id, TableName, pageindex, pagesize, query, out count);
-            return dt;
+            return base.FastPageInfo(WebConnection.ConnectionString, o_id, TableName, pageindex, pagesize, query, out count);
         }
         /// <summary>
         /// Cursor游标分页查询
@@ -581,8 +580,7 @@ namespace GZ_DAL
         public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount, out int recordCount)
         {
             // pageindex starts at 1. pageCount and recordCount are set by CursorPageInfo.
-            DataTable dt = base.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recordCount);
-            return dt;
+            return base.CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount, out recordCount);
         }
 
         /// <summary>

@@ -609,9 +609,8 @@ namespace GZ_DAL
         /// </summary>
         public DataTable PageingQuery(int pageindex, int pagesize, MyQuery query, out int count)
         {
-            DataTable dt = FastPageInfo(WebConnection.ConnectionString, p_id, TableName, pageindex, pagesize, query,
+            return FastPageInfo(WebConnection.ConnectionString, p_id, TableName, pageindex, pagesize, query,
                               out count);
-            return dt;
         }
 
         /// <summary>
@@ -621,9 +620,8 @@ namespace GZ_DAL
         public DataTable CursorPageingQuery(string execSql, int pageindex, int pagesize, out int pageCount,
                                     out int recordCount)
         {
-            DataTable dt = CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount,
+            return CursorPageInfo(WebConnection.ConnectionString, execSql, pageindex, pagesize, out pageCount,
                                           out recordCount);
-            return dt;
         }
 		#endregion		
 		public bool isExist(string where, params SqlParameter[] param)
@@ -678,8 +676,7 @@ namespace GZ_DAL
             para1.Value = user;
             SqlParameter para2 = new SqlParameter("@p_month", SqlDbType.DateTime);
             para2.Value = month;
-            DataRow dr = SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(),para1,para2);
-            return dr;
+            return SQLServerHelper.DataRow(WebConnection.ConnectionString, CommandType.Text, strSql.ToString(),para1,para2);
         }
 		//------------------自定义的方法函数----------end-------------
 		#endregion  

@@ -247,7 +247,7 @@ namespace GZ_DBUtility
                     if (param.getIsOr && param.Group == group)
                     {
                         StringBuilder v = (StringBuilder)de.Value;
-                        if (v.Length != 0) v.Append(string.Format(" OR ", new object()));
+                        if (v.Length != 0) v.Append(" OR ");
                         v.Append(param.getWhere);
                     }
                 }
@@ -259,7 +259,7 @@ namespace GZ_DBUtility
             {
                 if (!param.getIsOr)
                 {
-                    if (i > 0) sb.Append(string.Format(" AND ", new object()));
+                    if (i > 0) sb.Append(" AND ");
 
                     sb.Append(param.getWhere);
                     i++;
@@ -275,8 +275,8 @@ namespace GZ_DBUtility
                 foreach (System.Collections.DictionaryEntry de in orsDics)
                 {
 
-                    if (i > 0) ors.Append(string.Format(" AND ", new object()));
-                    ors.Append(string.Format("({0})", (StringBuilder)de.Value).ToString());
+                    if (i > 0) ors.Append(" AND ");
+                    ors.Append(string.Format("({0})", de.Value));
                     i++;
                 }
                 result = ors.ToString();
@@ -292,8 +292,8 @@ namespace GZ_DBUtility
                     foreach (System.Collections.DictionaryEntry de in orsDics)
                     {
 
-                        if (i > 0) ors.Append(string.Format(" AND ", new object()));
-                        ors.Append(string.Format("({0})", (StringBuilder)de.Value).ToString());
+                        if (i > 0) ors.Append(" AND ");
+                        ors.Append(string.Format("({0})", de.Value));
                         i++;
                     }
 

@@ -50,11 +50,8 @@ namespace GZ_DBUtility
             if (calcPageSize > 0)
             {
 
-                if (where == string.Empty)
+                if (where != string.Empty)
                 {
-                    where = string.Empty;
-                }
-                else {
                     where = string.Format(" WHERE {0}", where);
                 }
 

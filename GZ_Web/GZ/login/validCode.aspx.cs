@@ -76,7 +76,7 @@ public class VIP_login_validCode : System.Web.UI.Page
                 Color clr = color[rnd.Next(color.Length)];
                 //添加文本到画板上 
                 using (SolidBrush brush = new SolidBrush(clr))
-                    graph.DrawString(checkCode[i].ToString(), font, brush, (float)i * 15 + 8, (float)(3));
+                    graph.DrawString(checkCode[i].ToString(), font, brush, i * 15 + 8, 3);
             }
         }
         //清除该页输出缓存，设置该页无缓存 

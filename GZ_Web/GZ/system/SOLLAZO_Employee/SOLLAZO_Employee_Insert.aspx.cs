@@ -65,7 +65,6 @@ public partial class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_Insert : System
     #endregion
     private int Save()
     {
-        int re = 0;
         #region vali length
         if (txte_note.Text.Length > 50)
         {
@@ -121,9 +120,7 @@ public partial class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_Insert : System
         model.e_islogin = e_islogin;
         model.e_sex = e_sex;
         model.e_sort = e_sort;
-        bool result = bll.Add(model);
-        re = result ? 1 : 2;
-        return re;
+        return bll.Add(model) ? 1 : 2;
 
     }
 }

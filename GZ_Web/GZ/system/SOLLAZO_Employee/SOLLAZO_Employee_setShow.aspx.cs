@@ -19,7 +19,7 @@ public partial class GZ_system_SOLLAZO_Employee_SOLLAZO_Employee_setShow : Syste
         if (Request["id"] != null && Request["show"] != null && Request["column"] != null)
         {
             JsonObject jsonObj = new JsonObject();
-            bool isTrue = Request["show"].ToString() == "true" ? true : false;
+            bool isTrue = Request["show"].ToString() == "true";
             string column = Request["column"].ToString();
             BLL.SOLLAZO_Employee_BLL bll = new BLL.SOLLAZO_Employee_BLL();
             Model.SOLLAZO_Employee_Model model = bll.GetModel(new Guid(Request["id"].ToString()));

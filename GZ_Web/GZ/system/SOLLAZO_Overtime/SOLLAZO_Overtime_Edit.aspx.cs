@@ -34,7 +34,7 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Edit : System.W
                 SOLLAZO_Overtime_BLL bll = new SOLLAZO_Overtime_BLL();
                 // A value that is not a GUID makes the Guid constructor throw here.
                 SOLLAZO_Overtime_Model model = bll.GetModel(new Guid(ViewState["key"].ToString()));
-                txto_kaoqingbeizhu.Text = (object)model.o_kaoqingbeizhu != null ? model.o_kaoqingbeizhu.ToString() : string.Empty;
+                txto_kaoqingbeizhu.Text = model.o_kaoqingbeizhu != null ? model.o_kaoqingbeizhu.ToString() : string.Empty;
                 txto_heji.Text = model.o_heji.ToString();
                 txto_by1.Text = model.o_by1.ToString();
                 txto_by2.Text = model.o_by2.ToString();

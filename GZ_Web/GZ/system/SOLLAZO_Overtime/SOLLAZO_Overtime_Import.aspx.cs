@@ -77,8 +77,7 @@ public partial class GZ_system_SOLLAZO_Overtime_SOLLAZO_Overtime_Import : System
 
             // Every row of this import gets the same key, which is passed to the opener so it can
             // show just this batch.
-            Guid guid = Guid.NewGuid();
-            string importKey = guid.ToString();
+            string importKey = Guid.NewGuid().ToString();
 
             SOLLAZO_Overtime_BLL bll = new SOLLAZO_Overtime_BLL();
             SOLLAZO_Employee_BLL employeeBLL = new SOLLAZO_Employee_BLL();

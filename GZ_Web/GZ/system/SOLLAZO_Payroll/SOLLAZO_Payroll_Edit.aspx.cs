@@ -23,34 +23,34 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Edit : System.Web
                 SOLLAZO_Payroll_BLL bll = new SOLLAZO_Payroll_BLL();
                 var model = bll.GetModel(new Guid(this.ViewState["key"].ToString()));
                 #region p_gangweijintie
-                txtp_gangweijintie.Text = model.p_gangweijintie==null ? string.Empty : model.p_gangweijintie.ToString();
+                txtp_gangweijintie.Text = model.p_gangweijintie.ToString();
                 #endregion
                 #region p_narujixiaogongzidehuogongzi
-                txtp_narujixiaogongzidehuogongzi.Text = model.p_narujixiaogongzidehuogongzi==null ? string.Empty : model.p_narujixiaogongzidehuogongzi.ToString();
+                txtp_narujixiaogongzidehuogongzi.Text = model.p_narujixiaogongzidehuogongzi.ToString();
                 #endregion
                 #region p_jixiaogognzi
-                txtp_jixiaogognzi.Text = model.p_jixiaogognzi==null ? string.Empty : model.p_jixiaogognzi.ToString();
+                txtp_jixiaogognzi.Text = model.p_jixiaogognzi.ToString();
                 #endregion
                 #region p_bufagongzi
-                txtp_bufagongzi.Text = model.p_bufagongzi==null ? string.Empty : model.p_bufagongzi.ToString();
+                txtp_bufagongzi.Text = model.p_bufagongzi.ToString();
                 #endregion
                 #region p_gerenjibenyiliaobaoxian
-                txtp_gerenjibenyiliaobaoxian.Text = model.p_gerenjibenyiliaobaoxian==null ? string.Empty : model.p_gerenjibenyiliaobaoxian.ToString();
+                txtp_gerenjibenyiliaobaoxian.Text = model.p_gerenjibenyiliaobaoxian.ToString();
                 #endregion
                 #region p_shiyedanweishiyebaoxian
-                txtp_shiyedanweishiyebaoxian.Text = model.p_shiyedanweishiyebaoxian==null ? string.Empty : model.p_shiyedanweishiyebaoxian.ToString();
+                txtp_shiyedanweishiyebaoxian.Text = model.p_shiyedanweishiyebaoxian.ToString();
                 #endregion
                 #region p_dabingyiliaojiuzhujin
-                txtp_dabingyiliaojiuzhujin.Text = model.p_dabingyiliaojiuzhujin==null ? string.Empty : model.p_dabingyiliaojiuzhujin.ToString();
+                txtp_dabingyiliaojiuzhujin.Text = model.p_dabingyiliaojiuzhujin.ToString();
                 #endregion
                 #region p_zhufanggongjijin
-                txtp_zhufanggongjijin.Text = model.p_zhufanggongjijin==null ? string.Empty : model.p_zhufanggongjijin.ToString();
+                txtp_zhufanggongjijin.Text = model.p_zhufanggongjijin.ToString();
                 #endregion
                 #region p_gerensuodeshuei
-                txtp_gerensuodeshuei.Text = model.p_gerensuodeshuei==null ? string.Empty : model.p_gerensuodeshuei.ToString();
+                txtp_gerensuodeshuei.Text = model.p_gerensuodeshuei.ToString();
                 #endregion
                 #region p_daikou1
-                txtp_daikou1.Text = model.p_daikou1==null ? string.Empty : model.p_daikou1.ToString();
+                txtp_daikou1.Text = model.p_daikou1.ToString();
                 #endregion
                 #region p_eid
                 var employeeModel = new SOLLAZO_Employee_BLL().GetModel(model.p_eid);
@@ -58,37 +58,37 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Edit : System.Web
                 hfp_eid.Value = employeeModel.e_id.ToString(); 
                 #endregion
                 #region p_daikou2
-                txtp_daikou2.Text = model.p_daikou2==null ? string.Empty : model.p_daikou2.ToString();
+                txtp_daikou2.Text = model.p_daikou2.ToString();
                 #endregion
                 #region p_yingfazongeheji
-                txtp_yingfazongeheji.Text = model.p_yingfazongeheji==null ? string.Empty : model.p_yingfazongeheji.ToString();
+                txtp_yingfazongeheji.Text = model.p_yingfazongeheji.ToString();
                 #endregion
                 #region p_shifazongeheji
-                txtp_shifazongeheji.Text = model.p_shifazongeheji==null ? string.Empty : model.p_shifazongeheji.ToString();
+                txtp_shifazongeheji.Text = model.p_shifazongeheji.ToString();
                 #endregion
                 #region p_month
                 txtp_month.Text =  model.p_month!=DateTime.MinValue? model.p_month.ToString("yyyy-MM"):string.Empty; 
                 #endregion
                 #region p_yingfagongzi
-                txtp_yingfagongzi.Text = model.p_yingfagongzi==null ? string.Empty : model.p_yingfagongzi.ToString();
+                txtp_yingfagongzi.Text = model.p_yingfagongzi.ToString();
                 #endregion
                 #region p_gangweigongzi
-                txtp_gangweigongzi.Text = model.p_gangweigongzi==null ? string.Empty : model.p_gangweigongzi.ToString();
+                txtp_gangweigongzi.Text = model.p_gangweigongzi.ToString();
                 #endregion
                 #region p_xinjigongzi
-                txtp_xinjigongzi.Text = model.p_xinjigongzi==null ? string.Empty : model.p_xinjigongzi.ToString();
+                txtp_xinjigongzi.Text = model.p_xinjigongzi.ToString();
                 #endregion
                 #region p_gaodinggognzi
-                txtp_gaodinggognzi.Text = model.p_gaodinggognzi==null ? string.Empty : model.p_gaodinggognzi.ToString();
+                txtp_gaodinggognzi.Text = model.p_gaodinggognzi.ToString();
                 #endregion
                 #region p_baoliudiqubutie
-                txtp_baoliudiqubutie.Text = model.p_baoliudiqubutie==null ? string.Empty : model.p_baoliudiqubutie.ToString();
+                txtp_baoliudiqubutie.Text = model.p_baoliudiqubutie.ToString();
                 #endregion
                 #region p_baoliudiqubutieliue
-                txtp_baoliudiqubutieliue.Text = model.p_baoliudiqubutieliue==null ? string.Empty : model.p_baoliudiqubutieliue.ToString();
+                txtp_baoliudiqubutieliue.Text = model.p_baoliudiqubutieliue.ToString();
                 #endregion
                 #region p_guojiajiankubianyuandiqujintie
-                txtp_guojiajiankubianyuandiqujintie.Text = model.p_guojiajiankubianyuandiqujintie==null ? string.Empty : model.p_guojiajiankubianyuandiqujintie.ToString();
+                txtp_guojiajiankubianyuandiqujintie.Text = model.p_guojiajiankubianyuandiqujintie.ToString();
                 #endregion
 
             }

@@ -53,8 +53,7 @@ public partial class GZ_system_SOLLAZO_Payroll_SOLLAZO_Payroll_Import : System.W
             System.Data.SqlClient.SqlTransaction Trans = conn.BeginTransaction();//事务
             int rowindex = 3;
 
-            Guid importGuid = Guid.NewGuid();
-            string importKey = importGuid.ToString();
+            string importKey = Guid.NewGuid().ToString();
 
             SOLLAZO_Payroll_BLL bll = new SOLLAZO_Payroll_BLL();
             SOLLAZO_Employee_BLL employeeBll = new SOLLAZO_Employee_BLL();
