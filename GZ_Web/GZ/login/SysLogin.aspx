@@ -15,7 +15,7 @@
         <img src="validCode.aspx" alt="验证码" title="看不清，换一张" style="cursor:pointer;vertical-align:middle"
             onclick="this.src='validCode.aspx?'+new Date().getTime()" /></p>
     </asp:Panel>
-    <p><asp:ImageButton ID="btnLogin" runat="server" ImageUrl="login.svg" AlternateText="登录" OnClick="btn_sumbit_Click" />
+    <p><asp:ImageButton ID="btnLogin" runat="server" ImageUrl="login.svg" AlternateText="登录" OnClick="btn_submit_Click" />
         <asp:Label ID="labTs" runat="server" ForeColor="Red" /></p>
     </form>
 </body>

@@ -34,7 +34,7 @@ public class GZ_login_SysLogin : System.Web.UI.Page
 
         }
     }
-    protected void btn_sumbit_Click(object sender, ImageClickEventArgs e)
+    protected void btn_submit_Click(object sender, ImageClickEventArgs e)
     {
         //验证验证码
         if (yzmPanel.Visible)
